@@ -1,0 +1,23 @@
+namespace A {
+    using System;
+    using System.Windows.Forms;
+    internal sealed class TK {
+        private IntPtr handle;
+
+        public TK(uint A) {
+            this.handle = SE.M(IntPtr.Zero, new IntPtr(A));
+            GC.SuppressFinalize(this);
+        }
+
+        public TK(IntPtr A) {
+            this.handle = A;
+            GC.SuppressFinalize(this);
+        }
+
+        public IntPtr B {
+            get {
+                return this.handle;
+            }
+        }
+    }
+}
