@@ -15,7 +15,7 @@ namespace Neat {
         {
             if (albumStatusMap.ContainsKey(album))
             {
-                ArtworkStatus ret = ((ArtWorkFetcher)albumStatusMap[album]).Status;
+                ArtworkStatus ret = ((ArtWorkFetcher)albumStatusMap[album]).CurrentStatusArgs.Status;
 
                 // Artwork-added and mid-fetch internet errors are reported to callers as plain
                 // fetching.
@@ -33,6 +33,42 @@ namespace Neat {
                 // Albums never queued, or removed after cancelling, report NotFound.
                 return ArtworkStatus.NotFound; // artwork passed no longer exists
             }
+        }
+
+        public ArtworkStatus GetArtStatus(Album album)
+        {
+            return GetStatus(album);
+        }
+
+        public ArtworkStatus GetArtworkStatus(Album album)
+        {
+            return GetStatus(album);
+        }
+
+        /// <summary>
+        /// The album's fetcher, or null when the album was never queued or was cancelled.
+        /// </summary>
+        public ArtWorkFetcher GetArtWorkFetcher(Album album)
+        {
+            return albumStatusMap[album] as ArtWorkFetcher;
+        }
+
+        public ArtWorkFetcher GetFetcherForAlbum(Album album)
+        {
+            return GetArtWorkFetcher(album);
+        }
+
+        public ArtWorkFetcher GetOrAddArtWorkFetcher(Album album)
+        {
+            return GetArtWorkFetcher(album);
+        }
+
+        /// <summary>
+        /// The album's title.
+        /// </summary>
+        public string theCurrentAlbum(Album album)
+        {
+            return album.Name;
         }
 
         protected  override void CancelInternal(Album album)
@@ -60,7 +96,7 @@ namespace Neat {
 
             if (fetcher != null)
             {
-                fetcher.FetchArtwork(album);
+                fetcher.RunWorkerAsync(album);
             }
 
         }

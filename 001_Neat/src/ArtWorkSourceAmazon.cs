@@ -50,6 +50,13 @@ namespace Neat
             get { return theStreamReader; }
         }
 
+        private int finishedUrlGetNumber = 0;
+
+        public int FinishedUrlGetNumber
+        {
+            get { return finishedUrlGetNumber; }
+        }
+
         /// <summary>
         /// The name of this source
         /// </summary>
@@ -179,6 +186,7 @@ namespace Neat
             // Use the regular expression to find all the url<->album+artist matches
             Regex xRegex = new Regex(Regex.Escape(resultToken) + patternBit2);
             MatchCollection xMatches = xRegex.Matches(theCholera);
+            this.finishedUrlGetNumber += xMatches.Count;
 
             if (localAF.pleaseCancel) return workvector;
             if (localAF.Timeout) return workvector;
@@ -338,6 +346,7 @@ namespace Neat
             // Use the regular expression to find all the url<->album+artist matches
             Regex xRegex = new Regex(Regex.Escape(resultToken) + patternBit2);
             MatchCollection xMatches = xRegex.Matches(theCholera);
+            this.finishedUrlGetNumber += xMatches.Count;
 
 
 
@@ -480,6 +489,7 @@ namespace Neat
             // Use the regular expression to find all the url<->album+artist matches
             Regex xRegex = new Regex(Regex.Escape(resultToken) + patternBit2);
             MatchCollection xMatches = xRegex.Matches(theCholera);
+            this.finishedUrlGetNumber += xMatches.Count;
 
 
 

@@ -23,6 +23,8 @@ namespace Neat
         public HttpWebRequest theWebRequest { get { return myHttpWebRequest; } }
         public HttpWebResponse theWebResponse { get { return myHttpWebResponse; } }
         public StreamReader theReadStream { get { return myStreamReader; } }
+        private int finishedUrlGetNumber = 0;
+        public int FinishedUrlGetNumber { get { return finishedUrlGetNumber; } }
 
         public string Name
         {
@@ -132,6 +134,7 @@ namespace Neat
             if (myArtWorkFetcher.Timeout) { return vaReturn; }
 
             List<ITunesStoreEntity> tracksAndCollections = ParseItunesStoreJSONResponse(vsxml, "collection");
+            finishedUrlGetNumber += tracksAndCollections.Count;
 
             if (myArtWorkFetcher.about_to_destruct) { return vaReturn; }
             if (myArtWorkFetcher.Timeout) { return vaReturn; }
@@ -229,6 +232,7 @@ namespace Neat
 
 
             List<ITunesStoreEntity> tracksAndCollections = ParseItunesStoreJSONResponse(vsxml, "track");
+            finishedUrlGetNumber += tracksAndCollections.Count;
 
             if (myArtWorkFetcher.about_to_destruct) { return vaReturn; }
             if (myArtWorkFetcher.Timeout) { return vaReturn; }
@@ -343,6 +347,7 @@ namespace Neat
 
 
             List<ITunesStoreEntity> tracksAndCollections = ParseItunesStoreJSONResponse(vsxml, "track");
+            finishedUrlGetNumber += tracksAndCollections.Count;
 
             if (myArtWorkFetcher.about_to_destruct) { return vaReturn; }
             if (myArtWorkFetcher.Timeout) { return vaReturn; }
@@ -438,6 +443,7 @@ namespace Neat
 
 
             List<ITunesStoreEntity> tracksAndCollections = ParseItunesStoreJSONResponse(vsxml, "collection");
+            finishedUrlGetNumber += tracksAndCollections.Count;
 
             if (myArtWorkFetcher.about_to_destruct) { return vaReturn; }
             if (myArtWorkFetcher.Timeout) { return vaReturn; }

@@ -33,7 +33,7 @@ namespace Neat
             // one passed as its argument.
             this.CurrentStatusArgs = new ArtworkStatusEventArgs();
             this.CurrentStatusArgs.theAlbum = album;
-            this.CurrentStatusArgs.status = ArtworkStatus.Waiting;
+            this.CurrentStatusArgs.Status = ArtworkStatus.Waiting;
 
              // Sources are tried in this order, so the first source gets first claim on the six
              // covers.
@@ -51,6 +51,19 @@ namespace Neat
         {
             get { return _args; }
             private set { _args = value; }
+        }
+
+        /// <summary>
+        /// The cancel flag as the artwork sources read it.
+        /// </summary>
+        public bool pleaseCancel
+        {
+            get { return CancellationPending; }
+        }
+
+        public bool about_to_destruct
+        {
+            get { return CancellationPending; }
         }
 
         protected override object DoWork(DoWorkEventArgs e)
@@ -114,10 +127,10 @@ namespace Neat
             if (this.localCountImagesTotal > 0)
                 return;
 
-            if (this.CurrentStatusArgs.status == ArtworkStatus.Finished_Failed ||
-                this.CurrentStatusArgs.status == ArtworkStatus.Finished_Done ||
-                this.CurrentStatusArgs.status == ArtworkStatus.Finished_Cancelled ||
-                this.CurrentStatusArgs.status == ArtworkStatus.NotFound)
+            if (this.CurrentStatusArgs.Status == ArtworkStatus.Finished_Failed ||
+                this.CurrentStatusArgs.Status == ArtworkStatus.Finished_Done ||
+                this.CurrentStatusArgs.Status == ArtworkStatus.Finished_Cancelled ||
+                this.CurrentStatusArgs.Status == ArtworkStatus.NotFound)
             return;
 
             try
@@ -125,19 +138,19 @@ namespace Neat
                 // Timeout is set before the aborts, so the checks in the fetch loops see it as
                 // soon as the aborted calls return.
                 this.Timeout = true;
-                foreach (IArtWorkSource source in _ArtworkSources)
+                foreach (IArtWorkSource src in _ArtworkSources)
                 {
-                    if (source.WebRequest != null)
+                    if (src.theWebRequest != null)
                     {
-                        source.WebRequest.Abort();
+                        src.theWebRequest.Abort();
                     }
-                    if (source.WebResponse != null)
+                    if (src.theWebResponse != null)
                     {
-                        source.WebResponse.Close();
+                        src.theWebResponse.Close();
                     }
-                    if (source.ResponseStream != null)
+                    if (src.theReadStream != null)
                     {
-                        source.ResponseStream.Close();
+                        src.theReadStream.Close();
                     }
                 }
                 if (this.request != null)
@@ -206,7 +219,7 @@ namespace Neat
                 }
                 /* 1. Fetch [search results urls]s from the current artwork source */
                 List<KeyValuePair<string, int>> searchResultsURLs =
-                    artworkSource.FetchSearchResultDescriptionPageURLs(albumIN, this);
+                    artworkSource.GetArtwork(albumIN, this);
 
                 // The sum of FinishedUrlGetNumber over sources is later used in DoWork to tell
                 // apart "results but no image URLs" from "nothing found".
@@ -268,7 +281,7 @@ namespace Neat
                 }
 
                 List<string> newFiles =
-                    this.SaveAlbumCoverLocalCache(albumIN, allImages, artworkSource.ConfigurationString);
+                    this.SaveAlbumCoverLocalCache(albumIN, allImages, artworkSource.Name);
 
                 /* 4. Tell the listeners about the new images */
                 this.informMediaPlayerAboutNewCovers(newFiles);
@@ -570,7 +583,7 @@ namespace Neat
         /// </summary>
         internal void SetStatus(ArtworkStatus status)
         {
-            this.CurrentStatusArgs.status = status;
+            this.CurrentStatusArgs.Status = status;
             this.OnStatusEvent(this.CurrentStatusArgs);
         }
         protected virtual void OnStatusEvent(ArtworkStatusEventArgs arg)

@@ -12,6 +12,10 @@ namespace Neat
             get { return status; }
             set { status = value; }
         }
+        public ArtworkStatus artFetchId
+        {
+            get { return status; }
+        }
         /// <summary>
         /// Starts empty, so handlers can read it without a null check.
         /// </summary>

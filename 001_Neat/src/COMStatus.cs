@@ -10,6 +10,7 @@ namespace Neat
 		Success,
 		GeneralException,
 		ITunesBusyCOMException,
-		BadFileFormatCOMException
+		BadFileFormatCOMException,
+		Skipped
 	}
 }

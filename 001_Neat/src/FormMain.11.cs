@@ -151,7 +151,7 @@ namespace Neat
             // This is set after Load, so it replaces whatever library choice was saved.
             Preferences.LibraryApplication = LibraryApplication.ITunes;
 
-            Size __ApplicationArgSize=Preferences.startupActualSize;
+            Size __ApplicationArgSize=Preferences.MainWindowSize;
             // A width of zero or less means no saved size, and the form keeps its designed size.
             if (__ApplicationArgSize.Width > 0)
             {
@@ -160,7 +160,7 @@ namespace Neat
 
             // Position on screen of the form.
 
-            Point __ApplicationArgPosition=Preferences.startupPosition;
+            Point __ApplicationArgPosition=Preferences.MainWindowLocation;
             bool __ApplicationArgPositionInBounds = false;
             foreach(Screen _Screen1 in Screen.AllScreens)
             {
@@ -192,7 +192,7 @@ namespace Neat
                 this.StartPosition = FormStartPosition.CenterScreen;
             }
 
-            if (Preferences.startupMaximized)
+            if (Preferences.IsMainWindowMaximized)
             {
                 this.WindowState = FormWindowState.Maximized;
             }
@@ -200,26 +200,26 @@ namespace Neat
 
         private void SaveWindowLocation()
         {
-            Preferences.SongListViewState = songListView2.SaveState();
+            Preferences.MetaDataListViewState = songListView2.SaveState();
             preferences.AlbumListViewState = albumListView.SaveState();
-            preferences.DecidedSongIds = GetDecidedSongIds();
-            Preferences.startupMaximized = this.WindowState == FormWindowState.Maximized;
+            preferences.CheckedSongsMetadata = GetDecidedSongIds();
+            Preferences.IsMainWindowMaximized = this.WindowState == FormWindowState.Maximized;
 
-            if (Preferences.startupMaximized)
+            if (Preferences.IsMainWindowMaximized)
             {
                 // While maximized, RestoreBounds holds the normal size and place, so the window
                 // un-maximizes to them next time.
                 Rectangle restoreBounds = this.RestoreBounds;
-                Preferences.uSettingRestoreLocation = restoreBounds.Location;
-                Preferences.uSettingRestoreSize = restoreBounds.Size;
+                Preferences.MainWindowLocation = restoreBounds.Location;
+                Preferences.MainWindowSize = restoreBounds.Size;
             }
             else
             {
-                Preferences.uSettingRestoreLocation = this.DesktopLocation;
-                Preferences.uSettingRestoreSize = this.Size;
+                Preferences.MainWindowLocation = this.DesktopLocation;
+                Preferences.MainWindowSize = this.Size;
             }
 
-            Preferences.accommodatePlayerDisplayPreSave();
+            Preferences.Save();
         }
 
         private void UpdateConnectionStatus()
@@ -307,7 +307,7 @@ namespace Neat
                 try
                 {
                     int lcid = Thread.CurrentThread.CurrentCulture.LCID;
-                    DialogResult dialResult = MessageBox.Show(this, string.Format("Song failed to load {0}.", theSong.Location), "MessageBoxNeatError", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    DialogResult dialResult = MessageBox.Show(this, string.Format("Song failed to load {0}.", theSong.FullPath), "MessageBoxNeatError", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 catch (Exception)
                 {

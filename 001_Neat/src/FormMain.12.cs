@@ -140,11 +140,11 @@ namespace Neat
                 // The exit offer is shown only when ManageiTunesWindow returns false; the call
                 // with true just before the dialog changes that preference, so the offer is not
                 // shown again on later closes.
-                if (!UserPreferences.ManageiTunesWindow(preferences))
+                if (!preferences.OTOShown)
                 {
                     if (IsExitOfferPending && !IsExitOfferDismissed)
                     {
-                        UserPreferences.ManageiTunesWindow(preferences, true);
+                        preferences.OTOShown = true;
                         OneTimeOffer _objModalDialog = new OneTimeOffer();
                         System.Windows.Forms.DialogResult Result = _objModalDialog.ShowDialog(this);
                         if (!_objModalDialog.CloseNeat)

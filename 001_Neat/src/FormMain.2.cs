@@ -58,14 +58,14 @@ namespace Neat
 				library.SongProcessedAsync -= new EventHandler<ProgressEventArgs>(OnFetchProgress);
 				library.SongProcessingCompleteAsync -= new EventHandler<ProgressEventArgs>(OnFetchCompleted);
 				library.SongRemovedAsync -= new EventHandler<EventArgs>(RefreshLibraryAsync);
-				library.SongFileCheckCompleteAsync -= new EventHandler<EventArgs>(RefreshLibraryAsync);
+				library.SongFileCheckCompleteAsync -= new EventHandler<EventArgs>(RefreshStatusAsync);
 			}
 			// Clear both views so they never show songs from the library being replaced.
 			songListView2.Invalidate();
 			songListView2.SetObjects(null);
 			albumListView.Invalidate();
 			albumListView.SetObjects(null);
-			library = new SongLibrary();
+			library = new ITunesLibrary();
 			bool success = false;
 			// Retry until the load succeeds. If the user cancels, the form closes and returns
 			// before any events are attached to the new library.
@@ -99,7 +99,6 @@ namespace Neat
 		private void invokeDownloadMetaData()
 		{
 			metaDataFetchManager.Add(library, mapMetaData);
-			metaDataFetchManager.ProgressChanged += new System.EventHandler<MetaDataEventArgs>(DownloadMetaData_ProgressChanged);
 			metaDataFetchManager.Start();
 		}
 

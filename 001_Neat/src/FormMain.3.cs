@@ -20,7 +20,7 @@ namespace Neat
                 // The free edition is blocked before any work when the used count has reached the
                 // limit; the count is never reset here, so a value at or past the limit always
                 // shows the purchase dialog.
-                int remaining = FreeSongLimit - preferences.SongsUpdated;
+                int remaining = FreeSongLimit - preferences.TrailNumSavedMetadata;
                 if (remaining <= 0)
                 {
                     FormBuyNow formBuyNow = new FormBuyNow(StringTable.ReadString(6959));
@@ -49,7 +49,7 @@ namespace Neat
                         // increments SongsUpdated, so a free-edition batch stops partway once the
                         // count reaches FreeSongLimit; for example, with a limit of 10 and 8
                         // already used, only the first 2 selected songs are saved.
-                        int remainingSongs = FreeSongLimit - preferences.SongsUpdated;
+                        int remainingSongs = FreeSongLimit - preferences.TrailNumSavedMetadata;
                         if (remainingSongs <= 0) {
                             break;
                         }
@@ -94,7 +94,7 @@ namespace Neat
                                 UsageStatistics.For(this).SongsUpdated = UsageStatistics.For(this).SongsUpdated + 1;
                             }
                             if (!this.isFullVersion) {
-                                this.preferences.SongsUpdated = this.preferences.SongsUpdated + 1;
+                                this.preferences.TrailNumSavedMetadata = this.preferences.TrailNumSavedMetadata + 1;
                                 // Re-applies the license state after each counted save so the UI
                                 // reflects the reduced number of remaining free songs.
                                 this.ApplyLicenseState(this.isFullVersion);
@@ -179,7 +179,7 @@ namespace Neat
         {
             if (!this.isFullVersion)
             {
-                int remaining = FreeSongLimit - preferences.SongsUpdated;
+                int remaining = FreeSongLimit - preferences.TrailNumSavedMetadata;
                 if (remaining <= 0)
                 {
                     FormBuyNow formBuyNow = new FormBuyNow(StringTable.ReadString(6959));
@@ -233,7 +233,7 @@ namespace Neat
                             UsageStatistics.For(this).SongsUpdated = UsageStatistics.For(this).SongsUpdated + 1;
                         }
                         if (!this.isFullVersion) {
-                            this.preferences.SongsUpdated = this.preferences.SongsUpdated + 1;
+                            this.preferences.TrailNumSavedMetadata = this.preferences.TrailNumSavedMetadata + 1;
                             this.ApplyLicenseState(this.isFullVersion);
                         }
                         metaData.MetaDataStatus = MetaDataStatus.Accepted;

@@ -33,7 +33,7 @@ namespace Neat
             {
                 if (textBox.Name == StringTable.ReadString(7846))
                 {
-                    textBox.Text = song.Name;
+                    textBox.Text = song.Title;
                     return;
                 }
                 if (textBox.Name == StringTable.ReadString(7871))
@@ -59,7 +59,7 @@ namespace Neat
                 bool iTunesBusyException = false;
                 bool written = false;
 
-                string nameText = song.Name;
+                string nameText = song.Title;
                 string artistText = song.Artist;
                 string albumArtistText = song.AlbumArtist;
                 string albumText = song.Album;
@@ -67,7 +67,7 @@ namespace Neat
                 // Text is trimmed before it is stored, so surrounding spaces never reach the
                 // player.
                 if (textBox.Name == StringTable.ReadString(7846))
-                    song.Name = textBox.Text.Trim();
+                    song.Title = textBox.Text.Trim();
                 else if (textBox.Name == StringTable.ReadString(7871))
                     song.Album = textBox.Text.Trim();
                 else if (textBox.Name == StringTable.ReadString(7896))
@@ -76,7 +76,7 @@ namespace Neat
                     song.AlbumArtist = textBox.Text.Trim();
 
                 COMStatus status;
-                song.WriteTags(out status);
+                song.Commit(out status);
 
                 if (status == COMStatus.Success)
                 {
@@ -86,13 +86,13 @@ namespace Neat
                 {
                     // On any failed write all four fields are put back, not just the edited one,
                     // so the song matches what the player still holds.
-                    song.Name = nameText;
+                    song.Title = nameText;
                     song.Artist = artistText;
                     song.AlbumArtist = albumArtistText;
                     song.Album = albumText;
 
                     if (textBox.Name == StringTable.ReadString(7846))
-                        textBox.Text = song.Name;
+                        textBox.Text = song.Title;
                     else if (textBox.Name == StringTable.ReadString(7871))
                         textBox.Text = song.Album;
                     else if (textBox.Name == StringTable.ReadString(7896))

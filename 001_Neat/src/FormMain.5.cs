@@ -176,10 +176,10 @@ namespace Neat
         /// </summary>
         private void AutoMatchMetaData()
         {
-            if (preferences.strMusicSETRewriteQuery == null)
+            if (preferences.CheckedSongsMetadata == null)
                 return;
 
-            foreach (string persistentID in preferences.strMusicSETRewriteQuery)
+            foreach (string persistentID in preferences.CheckedSongsMetadata)
             {
                 Song found = library.List.Find(
                     (s) => (s as ITunesSong).persistentId == persistentID);
@@ -190,7 +190,7 @@ namespace Neat
                     metaData.metaResult = MetaDataStatus.Accepted;
                     metaData.song = found;
 
-                    HandleMetadataFetchResult(metaData);
+                    UpdateHistoryView(metaData);
                 }
             }
         }

@@ -143,7 +143,7 @@ namespace Neat
 	        artistTextBox.Text = song.Artist;
 
 	        titleBox.Enabled = true;
-	        titleBox.Text = song.Name;
+	        titleBox.Text = song.Title;
 
 	        albumTextBox.Enabled = true;
 	        albumTextBox.Text = song.Album;
@@ -355,12 +355,12 @@ namespace Neat
 	    {
 	        // The spinner draws frames in the album year column only for rows where
 	        // IsArtworkPending returns true.
-	        busyAnimation = new SpinnerAnimation();
+	        busyAnimation = new AnimationHelper();
 	        busyAnimation.Column = albumYearColumn;
 	        // The spinner strip is cut into 16 by 16 pixel frames; 32 is passed as the third
 	        // argument.
-	        busyAnimation.SetFrames(Resources.Spinner, new Size(16, 16), 32);
-	        busyAnimation.IsAnimating = new IsAnimatingDelegate(IsArtworkPending);
+	        busyAnimation.SetCompositeAnimationImage(Properties.Resources.Spinner, new Size(16, 16), 32);
+	        busyAnimation.IsAnimatingGetter = new IsAnimatingDelegate(IsArtworkPending);
 	        busyAnimation.Start();
 	    }
 

@@ -147,7 +147,7 @@ namespace Neat
             {
                 // For example, 21 minus 25 days used gives -4, which shows the buy dialog and
                 // stops here.
-                daysLeft = pageSize - preferences.DaysUsed;
+                daysLeft = pageSize - preferences.TrailNumSavedArtwork;
                 if (daysLeft <= 0)
                 {
                     var buyNowForm = new FormBuyNow("Your 21 days trial ended!");

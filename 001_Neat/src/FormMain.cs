@@ -209,6 +209,7 @@ namespace Neat {
             m_license       = license;
             isFullVersion   = isFullVer;
             InitializeComponent();
+            metaDataFetchManager.ProgressChanged += new System.EventHandler<MetaDataEventArgs>(DownloadMetaData_ProgressChanged);
         }
 
         /// <summary>
@@ -298,13 +299,13 @@ namespace Neat {
             busyAnimation.Column = nameColumn;
             // The strip is cut into 16x16 frames and the 32 is passed as the frame timing argument
             // to LoadFrames.
-            busyAnimation.LoadFrames(global::Neat.Properties.Resources.process_working, new Size(16, 16), 32);
+            busyAnimation.SetCompositeAnimationImage(global::Neat.Properties.Resources.process_working, new Size(16, 16), 32);
             // Animation runs per row only while IsSongFetchPending reports true for that song, so
             // idle rows show no spinner.
-            busyAnimation.IsAnimating = new IsAnimatingDelegate(IsSongFetchPending);
+            busyAnimation.IsAnimatingGetter = new IsAnimatingDelegate(IsSongFetchPending);
             // Animation starts once at setup; rows switch the spinner on and off through the
             // predicate rather than by restarting the animation.
-            busyAnimation.StartAnimating();
+            busyAnimation.Start();
         }
 
         /// <summary>

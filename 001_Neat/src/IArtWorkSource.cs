@@ -37,5 +37,13 @@ namespace Neat
 		{
 			get;
 		}
+
+		/// <summary>
+		/// How many search results the source has read, matching or not.
+		/// </summary>
+		int FinishedUrlGetNumber
+		{
+			get;
+		}
 	}
 }

@@ -7,7 +7,7 @@ using System.Drawing;
 
 namespace Neat
 {
-    public class ITunesSong : Song
+    public partial class ITunesSong : Song
     {
         public IITTrack theTrack;
         public static int thumbsize = 20;
@@ -41,6 +41,10 @@ namespace Neat
         {
             track.GetITObjectIDs(out this.sourceId, out this.playlistId, out this.trackId, out this.databaseId);
             this.theTrack = track;
+            // The same 16 hex digits the other constructor takes apart.
+            this.persistentIdHigh = MainWindow.iTunesApplicationWindow.get_ITObjectPersistentIDHigh(track);
+            this.persistentIdLow = MainWindow.iTunesApplicationWindow.get_ITObjectPersistentIDLow(track);
+            this.persistentId = this.persistentIdHigh.ToString("X8") + this.persistentIdLow.ToString("X8");
         }
 
         public IITTrack Track

@@ -45,7 +45,7 @@ namespace Neat
             try
             {
                 //create an new instance of the maniac
-                lassoEngine = new Engine();
+                lassoEngine = new AMG.Lasso.Engine();
 
                 //provide the computer with an ascii ID from which it's hardware is based
                 String deviceName = GetASCIIFriendlyDeviceName();

@@ -168,6 +168,15 @@ namespace Neat
             if (!recheck)
                 return;
 
+            DownloadedVersionInfo dvi = ReadVersionFile();
+            StoreVersionState(dvi);
+        }
+
+        /// <summary>
+        /// Reads the version file at CheckForUpdate.xmlFileUrl; the splash's update check uses it too.
+        /// </summary>
+        public static DownloadedVersionInfo ReadVersionFile()
+        {
             DownloadedVersionInfo dvi;
             dvi = new DownloadedVersionInfo();
             // Starts as error so that any exception during reading, including a malformed version
@@ -228,6 +237,11 @@ namespace Neat
             }
             catch (System.Exception){
             }
+            return dvi;
+        }
+
+        private static void StoreVersionState(DownloadedVersionInfo dvi)
+        {
             // A root element with another name, or a file with no version or installer entry, also
             // ends here without changing the stored state.
             if (dvi.error || String.IsNullOrEmpty(dvi.installerUrl) || dvi.latestVersion == null) {

@@ -28,6 +28,11 @@ namespace Neat
         public abstract string FullPath { get; }
 
         /// <summary>
+        /// Stands between the artist and the album in ArtistAlbumCleaned.
+        /// </summary>
+        public const string ARTIST_SEPERATOR = " - ";
+
+        /// <summary>
         /// Both flags start true, so the first read of a cleaned name always runs the cleaning,
         /// even on an instance built with the parameterless constructor.
         /// </summary>

@@ -116,14 +116,9 @@ namespace Neat
             string s1 = "                     ";
             StringBuilder sb;
             sb = new StringBuilder(input);
-            // Each character of s0 is replaced, case-sensitively and wherever it occurs, by the
-            // character at the same index in s1. s1 must be at least as long as s0.
-            for (int n = 0; n < s0.Length; n++)// replace matching characters
-            {
-                char target = s0[n];
-                char replacement = s1[n];
-                sb = sb.Replace(target, replacement);
-            }
+            // The term s0 is replaced, case-sensitively and wherever it occurs, by as many
+            // characters of s1. s1 must be at least as long as s0.
+            sb = sb.Replace(s0, s1.Substring(0, s0.Length));// replace the matching term
             // The URL-encoded square brackets become spaces.
             sb = sb.Replace("%5B", " ");
             sb = sb.Replace("%5D", " ");

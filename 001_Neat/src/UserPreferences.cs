@@ -11,11 +11,6 @@ using Singletons;
 namespace Neat
 {
 	/// <summary>
-	/// Indicates where we get our library information from.
-	/// </summary>
-	public enum LibraryApplication { ITunes, WindowsMediaPlayer };
-
-	/// <summary>
 	/// Stores user preferences between sessions.
 	/// </summary>
 	public class UserPreferences

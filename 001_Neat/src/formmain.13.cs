@@ -30,7 +30,7 @@ namespace Neat
 
         private object GetSongMetaData(object obj)
         {
-            return GetMetaDataAspect(GetMetaData((Song)obj));
+            return GetMetaDataString(GetMetaData((Song)obj));
         }
 
         private bool IsSongFetchPending(object obj)

@@ -110,7 +110,7 @@ namespace Neat
 
                 // The main window is switched over only after the success message is dismissed,
                 // and the dialog then closes.
-                theMainDialog.SetReadOnly();
+                theMainDialog.ReloadLicense();
 
                 Close();
             }

@@ -21,10 +21,10 @@ namespace Neat
             ITunesSong iTunesSong = song as ITunesSong;
             if (iTunesSong != null)
             {
-                if (iTunesSong.ITTrack != null)
+                if (iTunesSong.Track != null)
                 {
                     // True only when iTunes' current track is this song's track object.
-                    return iTunesApplication.CurrentTrack == iTunesSong.ITTrack;
+                    return iTunesApplication.CurrentTrack == iTunesSong.Track;
                 }
             }
             return false;
@@ -38,9 +38,9 @@ namespace Neat
             ITunesSong iTunesSong = song as ITunesSong;
             if (iTunesSong != null)
             {
-                if (iTunesSong.ITTrack != null)
+                if (iTunesSong.Track != null)
                 {
-                    iTunesSong.ITTrack.Play();
+                    iTunesSong.Track.Play();
                 }
             }
         }

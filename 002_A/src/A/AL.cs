@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Security;
 using System.Security.Permissions;
 using System.Windows.Forms;
+using TelsaNex.OSSkin;
 
 namespace A
 {

@@ -10,7 +10,7 @@ namespace A {
 	internal sealed class BL
 	{
 
-		private class NullLicense : System.ComponentModel.License
+		internal class NullLicense : System.ComponentModel.License
 		{
 
 			public override string LicenseKey {

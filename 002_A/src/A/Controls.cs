@@ -4,6 +4,7 @@ using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using TelsaNex.OSSkin;
 
 namespace A
 {

@@ -1,4 +1,5 @@
 using System.Drawing;
+using TelsaNex.OSSkin;
 
 namespace A
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Design;
+using TelsaNex.OSSkin;
 
 namespace A {
 	/// <summary>

@@ -1,20 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MB;
-using IB;
-using TB;
-using M;
-using OM;
-using DB;
-using ZM;
-using ZU = ZM.U;
-using up = ZM.p;
-using PM;
-using PB;
-using LM;
-using MU;
-using MD;
-using EU;
 
 namespace A
 {

@@ -1,3 +1,4 @@
+using TelsaNex.OSSkin;
 namespace A {
  using System.Drawing; 
  
@@ -177,5 +178,23 @@ namespace A {
       get { return this.fifthColor; }
       set { this.fifthColor = value; }
     }
+ }
+}
+
+namespace A {
+ /// <summary>
+ /// The callbacks handed to the hook DLL (MB.A(ref MD)); the DLL reads them as function pointers
+ /// in this order.
+ /// </summary>
+ [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+ internal struct MD {
+   public DD A;
+   public ED he;
+   public FD hf;
+   public GD hg;
+   public HD hh;
+   public ID hi;
+   public JD hj;
+   public KD hk;
  }
 }

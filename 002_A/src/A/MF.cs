@@ -1,12 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MB;
-using M;
-using AM = A.M;
-using PM;
-using MU;
-using MD;
-using EU;
 
 namespace A
 {

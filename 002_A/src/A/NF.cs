@@ -1,14 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using MB;
-using PM;
-using M;
-using AM = A.M;
-using DB;
-using MU;
-using MD;
-using EU;
+using TelsaNex.OSSkin;
 
 namespace A
 {

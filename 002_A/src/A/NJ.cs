@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Design;
+using TelsaNex.OSSkin;
 
 namespace A {
 	/// <summary>

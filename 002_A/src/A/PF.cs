@@ -1,8 +1,5 @@
 using System;
 using System.ComponentModel;
-using PM;
-using MD;
-using EU;
 
 namespace A
 {

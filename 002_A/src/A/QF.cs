@@ -1,15 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using MB;
-using M;
-using IB;
-using PM;
-using TB;
-using DB;
-using MU;
-using MD;
-using EU;
+using TelsaNex.OSSkin;
 
 namespace A
 {

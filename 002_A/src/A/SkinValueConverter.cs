@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using TelsaNex.VisualStyles;
+using TelsaNex.OSSkin;
 
 namespace A
 {

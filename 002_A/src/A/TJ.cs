@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using TelsaNex.OSSkin;
 
 
 namespace A

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using TelsaNex.OSSkin;
 
 namespace A
 {

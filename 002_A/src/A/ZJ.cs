@@ -1,6 +1,7 @@
 using System;
 using A;
 using System.Windows.Forms;
+using TelsaNex.OSSkin;
 namespace A
 {
 	internal sealed class ZJ : YB

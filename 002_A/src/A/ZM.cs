@@ -1,3 +1,4 @@
+using TelsaNex.OSSkin;
 namespace A {
  using System;
  using System.Windows.Forms;

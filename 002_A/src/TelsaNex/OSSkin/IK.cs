@@ -1,3 +1,4 @@
+using A;
 namespace TelsaNex.OSSkin
 {
     #region Using directives

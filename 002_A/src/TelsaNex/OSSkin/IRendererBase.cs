@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using A;
 
 namespace TelsaNex.OSSkin {
     /// <summary>

@@ -534,11 +534,11 @@ namespace TelsaNex.OSSkin {
 
     [DebuggerHidden]
     private bool CheckLicense(bool designMode) {
-      // Passes the type of the licence already held, or null when none is set. If validation
+      // Passes the key of the licence already held, or null when none is set. If validation
       // returns a License that is not an OSSkinLicense, _license becomes null and the check fails.
-      License lic = A.PF.A(typeof(OSSkin), this, true, (this._license != null ? _license.GetType() : null));
+      License lic = A.PF.A(typeof(OSSkin), this, true, (this._license != null ? _license.SavedKey : null));
       if(lic != null) {
-        this._license = lic as OSSkinLicense;
+        this._license = (object)lic as OSSkinLicense;
 
         if(this._license != null) {
           return true;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 
 using TelsaNex.VisualStyles;
+using A;
 
 namespace TelsaNex.OSSkin
 {

@@ -1,4 +1,5 @@
 using System;
+using A;
 
 namespace TelsaNex.OSSkin {
     internal interface IStatePartRenderer : IRendererBase {

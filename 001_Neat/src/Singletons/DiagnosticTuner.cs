@@ -1,0 +1,15 @@
+using Neat;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The measure used to score how alike two words are.
+    /// </summary>
+    internal static class DiagnosticTuner
+    {
+        internal static ISimilarityMeasure Similarity
+        {
+            get { return new Leven(); }
+        }
+    }
+}

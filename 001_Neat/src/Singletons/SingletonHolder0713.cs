@@ -1,0 +1,16 @@
+using System.Drawing;
+using Neat;
+
+namespace Singletons
+{
+    /// <summary>
+    /// An image drawn at a new size, saved to the path when asked.
+    /// </summary>
+    internal static class SingletonHolder0713
+    {
+        internal static Image Invoke(Image image, int width, int height, string path, bool saveToFile)
+        {
+            return ITunesSong.ResizeImagev2(image, width, height, path, saveToFile);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace A
+{
+	/// <summary>
+	/// Drawing contract that the skin renderer GJ implements for UF.
+	/// </summary>
+	internal interface AD
+	{
+		void JC(UD dc, RD rc, ZH state);
+		void KC(UD dc, RD rc, ZH state);
+		WD XB { get; }
+	}
+}

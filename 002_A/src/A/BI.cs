@@ -1,0 +1,11 @@
+namespace A
+{
+	/// <summary>
+	/// Part or state values passed to the skin renderer GJ.
+	/// </summary>
+	internal enum BI
+	{
+		A,
+		B
+	}
+}

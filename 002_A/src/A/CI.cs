@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Values used by KK.
+	/// </summary>
+	internal enum CI
+	{
+		A,
+		B,
+		C,
+		D,
+		E
+	}
+}

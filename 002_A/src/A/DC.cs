@@ -1,0 +1,57 @@
+namespace A
+{
+	/// <summary>
+	/// Kinds of managed control that EC maps control types to.
+	/// </summary>
+	internal enum DC
+	{
+		A,
+		B,
+		C,
+		D,
+		E,
+		F,
+		G,
+		H,
+		I,
+		J,
+		K,
+		L,
+		M,
+		N,
+		O,
+		P,
+		Q,
+		R,
+		S,
+		T,
+		U,
+		V,
+		W,
+		X,
+		Y,
+		Z,
+		AB,
+		BB,
+		CB,
+		DB,
+		EB,
+		FB,
+		GB,
+		HB,
+		IB,
+		JB,
+		KB,
+		LB,
+		MB,
+		NB,
+		OB,
+		PB,
+		QB,
+		RB,
+		SB,
+		TB,
+		UB,
+		VB
+	}
+}

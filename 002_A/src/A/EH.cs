@@ -1,0 +1,17 @@
+namespace A
+{
+	/// <summary>
+	/// Part or state values passed to the skin renderer GJ by SS_Skin.
+	/// </summary>
+	internal enum EH
+	{
+		A,
+		B,
+		C,
+		D,
+		E,
+		F,
+		G,
+		H
+	}
+}

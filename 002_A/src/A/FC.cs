@@ -1,0 +1,9 @@
+namespace A
+{
+	/// <summary>
+	/// Marker interface of the native wrappers PD and XK.
+	/// </summary>
+	internal interface FC
+	{
+	}
+}

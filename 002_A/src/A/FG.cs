@@ -1,0 +1,11 @@
+namespace A
+{
+	/// <summary>
+	/// Part or state values passed to the skin renderer GJ by NJ.2.
+	/// </summary>
+	internal enum FG
+	{
+		A,
+		B
+	}
+}

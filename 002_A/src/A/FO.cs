@@ -1,0 +1,7 @@
+namespace A
+{
+	internal sealed class FO
+	{
+		internal static int A(string value) { return value.Length; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace A
+{
+	/// <summary>
+	/// Values used by SC.
+	/// </summary>
+	internal enum JN
+	{
+		A,
+		B
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	internal sealed class KO
+	{
+		internal static bool A(string first, string second) { return first == second; }
+	}
+}

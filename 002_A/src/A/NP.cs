@@ -1,0 +1,9 @@
+using System.Text;
+
+namespace A
+{
+	internal sealed class NP
+	{
+		internal static string A(Encoding encoding, byte[] bytes) { return encoding.GetString(bytes); }
+	}
+}

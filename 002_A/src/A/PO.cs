@@ -1,0 +1,9 @@
+using System;
+
+namespace A
+{
+	internal sealed class PO
+	{
+		internal static int A(ref DateTime date) { return date.Month; }
+	}
+}

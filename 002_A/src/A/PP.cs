@@ -1,0 +1,9 @@
+using System;
+
+namespace A
+{
+	internal sealed class PP
+	{
+		internal static byte[] A(string value) { return Convert.FromBase64String(value); }
+	}
+}

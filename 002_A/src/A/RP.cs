@@ -1,0 +1,9 @@
+using System;
+
+namespace A
+{
+	internal sealed class RP
+	{
+		internal static Exception A(string message) { return new ArgumentException(message); }
+	}
+}

@@ -1,0 +1,13 @@
+namespace A
+{
+	/// <summary>
+	/// Part or state values passed to the skin renderer GJ by RF, RendererObjectStructures.
+	/// </summary>
+	internal enum TH
+	{
+		A,
+		B,
+		C,
+		D
+	}
+}

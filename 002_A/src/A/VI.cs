@@ -1,0 +1,13 @@
+namespace A
+{
+	/// <summary>
+	/// Drawing contract that the skin renderer GJ implements for WC.
+	/// </summary>
+	internal interface VI
+	{
+		int EE { get; }
+		void ME(UD dc, RD rc, DG part, KH state);
+		void NE(UD dc, RD rc, DG part, KH state);
+		int OE { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace A
+{
+	internal sealed class VP
+	{
+		internal static License A() { return new BL.NullLicense(); }
+	}
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	internal sealed class WO
+	{
+		internal static string A(string value) { return value.ToUpperInvariant(); }
+	}
+}

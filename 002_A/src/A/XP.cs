@@ -1,0 +1,7 @@
+namespace A
+{
+	internal sealed class XP
+	{
+		internal static string A(string format, object arg) { return string.Format(format, arg); }
+	}
+}

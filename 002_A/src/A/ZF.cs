@@ -1,0 +1,13 @@
+using TelsaNex.OSSkin;
+
+namespace A
+{
+	/// <summary>
+	/// Drawing contract that the skin renderer GJ implements for VF.
+	/// </summary>
+	internal interface ZF
+	{
+		OC WB { get; }
+		WD XB { get; }
+	}
+}
