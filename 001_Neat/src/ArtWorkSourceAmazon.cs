@@ -204,7 +204,7 @@ namespace Neat
                 try
                 {
                     // Fetch the artist+album detail from the source html.
-                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index);
+                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index + resultToken.Length);
                     // IndexOf returns -1 when the closing token is missing, so this test also
                     // drops those results, along with any result whose tag text is shorter than 30
                     // characters.
@@ -362,7 +362,7 @@ namespace Neat
                 try
                 {
                     // Fetch the artist+album detail from the source html.
-                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index);
+                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index + resultToken.Length);
                     int terminator = URLPlusArtistPlusAlbumPart1.IndexOf(patternBit);
                     if (terminator < 30) continue;
                     if (terminator > (URLPlusArtistPlusAlbumPart1.Length - 1)) continue;
@@ -505,7 +505,7 @@ namespace Neat
                 try
                 {
                     // Fetch the artist+album detail from the source html.
-                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index);
+                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index + resultToken.Length);
                     int terminator = URLPlusArtistPlusAlbumPart1.IndexOf(patternBit);
                     if (terminator < 30) continue;
                     if (terminator > (URLPlusArtistPlusAlbumPart1.Length - 1)) continue;

@@ -27,8 +27,8 @@ namespace Neat
                 Owner.fetchButton.Enabled = Owner.metaDataFetchManager.IsIdle;
                 Owner.UpdateFetchStatus ();
 
-                if (!Owner.metaDataFetchManager.IsIdle)
-                    Owner.StatusToolTip.SelectedTab = Owner.mainTabControl.TabPages[1];
+                if (Owner.metaDataFetchManager.IsIdle)
+                    Owner.StatusToolTip.Hide (Owner.mainTabControl.TabPages[1]);
 
                 Owner.UpdateItemCounts ();
 
@@ -251,7 +251,7 @@ namespace Neat
                     // dismissed before closing, so the form closes without asking again.
                     if (result == DialogResult.Retry)
                     {
-                        Owner.UpdatePlaylistGUI_Click ();
+                        Owner.RefreshLibrary ();
                         return;
                     }
                     if (result == DialogResult.Cancel)

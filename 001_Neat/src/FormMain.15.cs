@@ -232,12 +232,12 @@ namespace Neat
 			}
 
 			/// <summary>
-			/// Orders items by their Index, ascending.
+			/// Orders items by their rank in Tag, ascending.
 			/// </summary>
 			private static int CompareByIndex(ImageListViewItem first, ImageListViewItem second)
 			{
-				int index = first.Index;
-				return index.CompareTo(second.Index);
+				int index = (int)first.Tag;
+				return index.CompareTo((int)second.Tag);
 			}
 		}
 

@@ -96,6 +96,15 @@ namespace Neat
 			UpdateItemCounts();
 		}
 
+		/// <summary>
+		/// Loads the iTunes library again (the open menu item, the retry after a failed load and
+		/// the start-up).
+		/// </summary>
+		public void RefreshLibrary()
+		{
+			LoadSongLibrary();
+		}
+
 		private void invokeDownloadMetaData()
 		{
 			metaDataFetchManager.Add(library, mapMetaData);
@@ -128,6 +137,15 @@ namespace Neat
 			// The indexer overwrites any earlier entry for the same song, so the latest result
 			// wins.
 			mapMetaData[md.Song] = md;
+		}
+
+		/// <summary>
+		/// Keeps a lookup result or a restored decision for its song and redraws the song's row.
+		/// </summary>
+		private void UpdateHistoryView(MetaData md)
+		{
+			StoreMetaData(md);
+			songListView2.RefreshObject(md.Song);
 		}
 
 		private void songListView2_SelectedIndexChanged(object sender, EventArgs e)

@@ -548,9 +548,9 @@ namespace Neat
             // 
             this.titleBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.titleBox.Enabled = false;
-            this.titleBox.Location = new System.Drawing.Point(730, 181);
+            this.titleBox.Location = new System.Drawing.Point(786, 181);
             this.titleBox.Name = Singletons.StringTable.ReadString(7846);
-            this.titleBox.Size = new System.Drawing.Size(256, 20);
+            this.titleBox.Size = new System.Drawing.Size(200, 20);
             this.titleBox.TabIndex = 14;
             this.titleBox.Leave += new System.EventHandler(this.OnTextBoxChanged);
             // 
@@ -568,9 +568,9 @@ namespace Neat
             // 
             this.artistTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.artistTextBox.Enabled = false;
-            this.artistTextBox.Location = new System.Drawing.Point(730, 207);
+            this.artistTextBox.Location = new System.Drawing.Point(786, 207);
             this.artistTextBox.Name = Singletons.StringTable.ReadString(7896);
-            this.artistTextBox.Size = new System.Drawing.Size(256, 20);
+            this.artistTextBox.Size = new System.Drawing.Size(200, 20);
             this.artistTextBox.TabIndex = 16;
             this.artistTextBox.Leave += new System.EventHandler(this.OnTextBoxChanged);
             // 
@@ -588,9 +588,9 @@ namespace Neat
             // 
             this.albumTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.albumTextBox.Enabled = false;
-            this.albumTextBox.Location = new System.Drawing.Point(730, 233);
+            this.albumTextBox.Location = new System.Drawing.Point(786, 233);
             this.albumTextBox.Name = Singletons.StringTable.ReadString(7871);
-            this.albumTextBox.Size = new System.Drawing.Size(256, 20);
+            this.albumTextBox.Size = new System.Drawing.Size(200, 20);
             this.albumTextBox.TabIndex = 18;
             this.albumTextBox.Leave += new System.EventHandler(this.OnTextBoxChanged);
             // 
@@ -608,9 +608,9 @@ namespace Neat
             // 
             this.albumBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.albumBox.Enabled = false;
-            this.albumBox.Location = new System.Drawing.Point(730, 259);
+            this.albumBox.Location = new System.Drawing.Point(786, 259);
             this.albumBox.Name = Singletons.StringTable.ReadString(7923);
-            this.albumBox.Size = new System.Drawing.Size(256, 20);
+            this.albumBox.Size = new System.Drawing.Size(200, 20);
             this.albumBox.TabIndex = 20;
             this.albumBox.Leave += new System.EventHandler(this.OnTextBoxChanged);
             // 
@@ -627,7 +627,7 @@ namespace Neat
             // 
             this.lengthLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lengthLabel.AutoSize = true;
-            this.lengthLabel.Location = new System.Drawing.Point(730, 282);
+            this.lengthLabel.Location = new System.Drawing.Point(786, 282);
             this.lengthLabel.Name = "lengthLabel";
             this.lengthLabel.Size = new System.Drawing.Size(0, 13);
             this.lengthLabel.TabIndex = 22;

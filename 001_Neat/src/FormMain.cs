@@ -218,12 +218,20 @@ namespace Neat {
         /// </summary>
         private void InitializeUi() {
             ConfigureSongList();
-            InitializeAlbumList();
             ConfigureBusyAnimation();
             InitializeArtworkView();
             // Selects the first field so the filter field box never starts with no selection; the
             // box must hold at least one item or this throws.
             fieldComboBox.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// The candidate view starts as it is with no album selected: empty, with no message.
+        /// </summary>
+        private void InitializeArtworkView() {
+            ArtworkView.Items.Clear();
+            albumArtistLabel.Text = "";
+            albumArtistLabel.Visible = false;
         }
 
         #region Meta Data

@@ -31,6 +31,11 @@ namespace Neat
             get { return song.Album; }
         }
 
+        public string AlbumArtist
+        {
+            get { return song.AlbumArtist; }
+        }
+
         public string Genre
         {
             get { return song.Genre; }
@@ -59,6 +64,7 @@ namespace Neat
             song.Title = track.Name;
             song.Artist = track.Artist;
             song.Album = track.Album;
+            song.AlbumArtist = track.AlbumArtist;
             song.Genre = track.Genre;
             song.Year = Number(track.Year);
             song.TrackNumber = Number(track.TrackNumber);

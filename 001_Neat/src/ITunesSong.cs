@@ -659,6 +659,13 @@ namespace Neat
                     curtrack.Album = currentmetadata.Album;
                 }
             }
+            if (!string.IsNullOrEmpty(this.currentmetadata.AlbumArtist))
+            {
+                if (curtrack.AlbumArtist != currentmetadata.AlbumArtist)
+                {
+                    curtrack.AlbumArtist = currentmetadata.AlbumArtist;
+                }
+            }
             if (!string.IsNullOrEmpty(this.currentmetadata.Genre))
             {
                 if (curtrack.Genre != currentmetadata.Genre)

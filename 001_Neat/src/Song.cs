@@ -104,6 +104,11 @@ namespace Neat
             }
         }
 
+        /// <summary>
+        /// The artist the whole album is credited to (the main window's album-artist box).
+        /// </summary>
+        public string AlbumArtist { get; set; }
+
         public string Genre
         {
             get

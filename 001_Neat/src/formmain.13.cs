@@ -23,7 +23,7 @@ namespace Neat
             var song = obj as ITunesSong;
 
             if (!string.IsNullOrEmpty(song.persistentId))
-                if (songListView2.SelectedItem.Text.Contains(song.persistentId))
+                if (songListView2.SmallImageList.Images.ContainsKey(song.persistentId))
                     return song.persistentId;
             return Resources.Checkboxes_selectAll;
         }
@@ -67,7 +67,7 @@ namespace Neat
         private void ResetITunesView()
         {
             IsExitOfferPending = false;
-            if (preferences.LibraryApplication == LibraryApplication.ITunes)
+            if (preferences.LibraryApplication != LibraryApplication.ITunes)
             {
                 DialogResult result = MessageBox.Show(this, Resources.Message_unsupportedLibsource,
                    Resources.Application_name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -197,7 +197,7 @@ namespace Neat
             Album album = obj as Album;
             if (!string.IsNullOrEmpty(album.AlbumName))
             {
-                if (songListView2.SelectedItem.Text.Contains(album.AlbumName))
+                if (albumListView.SmallImageList.Images.ContainsKey(album.AlbumName))
                     return album.AlbumName;
             }
             return Resources.Checkboxes_selectAll;
@@ -245,19 +245,18 @@ namespace Neat
         }
 
         /// <summary>
-        /// Both comparers order items purely by their current list index, which keeps the present
-        /// display order.
+        /// Both comparers order items by the rank ArrangeItemsWithSizes wrote into Tag.
         /// </summary>
         private static int CompareItemsByValue(ImageListViewItem x, ImageListViewItem y)
         {
-            int index = x.Index;
-            return index.CompareTo(y.Index);
+            int index = (int)x.Tag;
+            return index.CompareTo((int)y.Tag);
         }
 
         private static int CompareItemsByRank(ImageListViewItem x, ImageListViewItem y)
         {
-            int index = x.Index;
-            return index.CompareTo(y.Index);
+            int index = (int)x.Tag;
+            return index.CompareTo((int)y.Tag);
         }
         #endregion
 

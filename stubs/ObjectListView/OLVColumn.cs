@@ -15,7 +15,6 @@ namespace BrightIdeasSoftware
 
     public class OLVColumn : ColumnHeader
     {
-        private bool isVisible = true;
         private readonly Dictionary<Type, MemberInfo[]> paths = new Dictionary<Type, MemberInfo[]>();
 
         /// <summary>Name of the model's property or field (a dotted path reads through nested objects).</summary>
@@ -26,11 +25,7 @@ namespace BrightIdeasSoftware
         public ImageGetterDelegate ImageGetter { get; set; }
 
         /// <summary>Whether RebuildColumns puts this column into the list.</summary>
-        public bool IsVisible
-        {
-            get { return isVisible; }
-            set { isVisible = value; }
-        }
+        public bool IsVisible { get; set; } = true;
 
         /// <summary>The cell value: AspectGetter if set, else AspectName read by reflection, else null.</summary>
         public object GetValue(object model)

@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for UF.
 	/// </summary>
-	internal interface AD
+	internal interface AD : GC
 	{
 		void JC(UD dc, RD rc, ZH state);
 		void KC(UD dc, RD rc, ZH state);

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for LF.
 	/// </summary>
-	internal interface AF
+	internal interface AF : GC
 	{
 		OC AE { get; }
 		OC BE { get; }

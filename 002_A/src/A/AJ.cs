@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for UB.
 	/// </summary>
-	internal interface AJ
+	internal interface AJ : YE
 	{
 		void NC(UD dc, RD rcClip, RD rcClient);
 		OC WB { get; }

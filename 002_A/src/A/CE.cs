@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for RF.
 	/// </summary>
-	internal interface CE
+	internal interface CE : GC
 	{
 		void DC(UD dc, string strText, RD rcDraw, AG af, uint nFormat);
 		void EC(UD dc, string strText, RD rcDraw, AG af, uint nFormat);

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for NJ.2, QD.
 	/// </summary>
-	internal interface CJ
+	internal interface CJ : GC
 	{
 		void BF(UD dc, RD rcArrow, PH state);
 		void CF(UD dc, RD rcArrow, PH state);

@@ -417,19 +417,19 @@ namespace A
 			int exStyle = TJ.D(this.IJ, -20);
 			if ((exStyle & 512) != 0)
 			{
-				this.borderStyle = VM.C;
+				this.borderStyle = global::A.VM.C;
 			}
 			else if ((exStyle & 131072) != 0)
 			{
-				this.borderStyle = VM.D;
+				this.borderStyle = global::A.VM.D;
 			}
 			else if ((style & 8388608) != 0)
 			{
-				this.borderStyle = VM.B;
+				this.borderStyle = global::A.VM.B;
 			}
 			else
 			{
-				this.borderStyle = VM.A;
+				this.borderStyle = global::A.VM.A;
 			}
 			this.OL();
 		}
@@ -446,17 +446,17 @@ namespace A
 			int style = TJ.D(this.IJ, -16);
 			layout.JD.HE = ((style & 2097152) != 0);
 			layout.HD.HE = ((style & 1048576) != 0);
-			if (this.borderStyle == VM.C)
+			if (this.borderStyle == global::A.VM.C)
 			{
 				layout.OD = 2;
 				return;
 			}
-			if (this.borderStyle == VM.D)
+			if (this.borderStyle == global::A.VM.D)
 			{
 				layout.OD = 1;
 				return;
 			}
-			if (this.borderStyle == VM.B)
+			if (this.borderStyle == global::A.VM.B)
 			{
 				layout.OD = 1;
 				return;
@@ -466,7 +466,7 @@ namespace A
 
 		protected override void BK(UD canvas, RD bounds, IntPtr dc)
 		{
-			if (this.borderStyle != VM.A)
+			if (this.borderStyle != global::A.VM.A)
 			{
 				skin.IC(canvas, bounds, this.borderStyle);
 			}

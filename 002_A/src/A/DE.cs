@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for GL.
 	/// </summary>
-	internal interface DE
+	internal interface DE : GC
 	{
 		void OC(UD dc, RD rc, AI state);
 		void PC(UD dc, RG item, RD rc, BI part);

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for LF, NJ.2, TJ, UB, ZB, GK, HK.
 	/// </summary>
-	internal interface DJ
+	internal interface DJ : GC
 	{
 		OC SF { get; }
 		OC TF { get; }

@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using TelsaNex.OSSkin;
 
 namespace A
 {
@@ -134,7 +135,7 @@ namespace A
 		public void SC()
 		{
 			this.SC(true);
-			GC.SuppressFinalize(this);
+			System.GC.SuppressFinalize(this);
 		}
 
 		internal void SC(bool disposing)
@@ -215,7 +216,7 @@ namespace A
 			// drawing.
 			if (skinDialogs && skinNativeWindows)
 			{
-				window = RC.AB(handle, info);
+				window = RC.newWindow(handle, info);
 				if (window != null)
 				{
 					if (window is MC)
@@ -266,7 +267,7 @@ namespace A
 				// skinned too, and they are always skinned once wrapped.
 				if (!this.tracker.EB || skinDialogs && this.tracker.EB)
 				{
-					window = RC.BB(handle, className, info);
+					window = RC.getWindowComponentObject(handle, className, info);
 					if (window != null)
 					{
 						bool shouldSkin;
@@ -840,7 +841,7 @@ namespace A
 			// through a pointer.
 			MB.d callback = ThemeChangeCallback;
 			global::A.MB.A(global::A.MB.A(), callback, new IntPtr((int)target));
-			GC.KeepAlive(callback);
+			System.GC.KeepAlive(callback);
 		}
 
 		private static bool ThemeChangeCallback(IntPtr hWnd, IntPtr lParam)

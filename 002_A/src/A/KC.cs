@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for Controls.
 	/// </summary>
-	internal interface KC
+	internal interface KC : GC
 	{
 		void AC(UD dc, RD rcClip, VG state);
 		bool YB { get; }

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for HJ, VC.
 	/// </summary>
-	internal interface KI
+	internal interface KI : GC
 	{
 		void CC(UD dc, RD rcClip, LH state);
 		void DC(UD dc, string strText, RD rcDraw, AG af, uint nFormat, OC ocText, LH state);

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for AC, Controls.
 	/// </summary>
-	internal interface LC
+	internal interface LC : GC
 	{
 		void BC(UD dc, RD rcBorder, ContentAlignment alignment, UG state);
 		void CC(UD dc, RD rcClip, UG state);

@@ -17,7 +17,7 @@ namespace A
 		internal delegate bool d(IntPtr hWnd, IntPtr lParam);
 
 		/// <summary>
-		/// RECT: dj left, dk top, dl right, dm bottom.
+		/// RECT: dj left, dk top, dl right, dm bottom; A tells a non-empty rectangle, C is the width, D the height.
 		/// </summary>
 		internal struct g
 		{
@@ -34,8 +34,7 @@ namespace A
 				this.dm = bottom;
 			}
 
-			public int A { get { return this.dj; } }
-			public int B { get { return this.dk; } }
+			public bool A { get { return this.dl > this.dj && this.dm > this.dk; } }
 			public int C { get { return this.dl - this.dj; } }
 			public int D { get { return this.dm - this.dk; } }
 		}
@@ -132,7 +131,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// TBBUTTONINFO: A size, ep mask, C image, et lParam, eu text, D text length.
+		/// TBBUTTONINFO: A size, ep mask, C image, er style, et lParam, eu text, D text length.
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
 		internal struct W
@@ -142,7 +141,7 @@ namespace A
 			public int idCommand;
 			public int C;
 			public byte fsState;
-			public byte fsStyle;
+			public byte er;
 			public short cx;
 			public IntPtr et;
 			public string eu;

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for WJ.
 	/// </summary>
-	internal interface MI
+	internal interface MI : GC
 	{
 		OC WB { get; }
 	}

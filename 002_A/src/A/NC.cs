@@ -276,4 +276,34 @@ namespace A {
      }
     #endregion
   }
+ /// <summary>
+ /// Skins a Form. It owns the form's drop shadow (RM), started once a form with a caption is
+ /// attached, as PD does for native windows.
+ /// </summary>
+ internal sealed class NC:OB, MC {
+    private QN  style;
+    private RM  shadow;
+    public NC(Form form, QN style):base(form) {
+      this.style  = style;
+      this.shadow = new RM(this);
+    }
+    public RM DL {
+      get { return shadow; }
+    }
+    protected override void OJ(IntPtr handle) {
+      base.OJ(handle);
+      style = new QN(handle);
+      if (style.H) shadow.ZI(true);
+    }
+    protected override void PJ(IntPtr handle) {
+      shadow.ZI(false);
+      base.PJ(handle);
+    }
+    protected override void LJ(bool disposing) {
+      if (disposing && !this.EJ) {
+        shadow.Dispose();
+      }
+      base.LJ(disposing);
+    }
+ }
 }

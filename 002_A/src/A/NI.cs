@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for JJ, ZJ.
 	/// </summary>
-	internal interface NI
+	internal interface NI : GC
 	{
 		int EE { get; }
 		OC FE { get; }

@@ -327,11 +327,11 @@ namespace A
 	    	// matching button images.
 	    	if ( ( style & 64 ) == 0 )
 	    	{
-				layout = new GI( JN.A );
+				layout = new GI( global::A.JN.A );
 			}
 			else
 			{
-				layout = new GI( JN.B );
+				layout = new GI( global::A.JN.B );
 			}
 
 

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for FL, ZM.
 	/// </summary>
-	internal interface OI
+	internal interface OI : GC
 	{
 		int EE { get; }
 		void HE(UD dc, RD rcHighlight, OH state);

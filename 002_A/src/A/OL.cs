@@ -1100,7 +1100,7 @@ namespace A
             {
                 DrawArrow(new ToolStripArrowRenderEventArgs(e.Graphics, toolStripSplitButton,
                                                             toolStripSplitButton.DropDownButtonBounds, highlightColor,
-                                                            ArrowDirection.Down));
+                                                            System.Windows.Forms.ArrowDirection.Down));
             }
         }
 

@@ -52,7 +52,7 @@ namespace A
 		public void Dispose()
 		{
 			GuardedRelease(true);
-			GC.SuppressFinalize(this);
+			System.GC.SuppressFinalize(this);
 		}
 
 		internal void GuardedRelease(bool disposing)
@@ -174,7 +174,7 @@ namespace A
 		public void Dispose()
 		{
 			GuardedRelease(true);
-			GC.SuppressFinalize(this);
+			System.GC.SuppressFinalize(this);
 		}
 
 		internal void GuardedRelease(bool disposing)
@@ -218,6 +218,22 @@ namespace A
 			get
 			{
 				return handle;
+			}
+		}
+
+		public IntPtr H
+		{
+			get
+			{
+				return handle;
+			}
+		}
+
+		public OC G
+		{
+			get
+			{
+				return penColor;
 			}
 		}
 	}												// end of the class definition

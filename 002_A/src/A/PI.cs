@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for AL, MF, CM.
 	/// </summary>
-	internal interface PI
+	internal interface PI : GC
 	{
 		void DC(UD dc, string strText, RD rcDraw, AG af, OC ocText, uint nFormat, YG state);
 		void EC(UD dc, RD rc);

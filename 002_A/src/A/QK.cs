@@ -22,7 +22,7 @@ namespace A {
 
         public void Dispose() {
             this.F(true);
-            GC.SuppressFinalize(this);
+            System.GC.SuppressFinalize(this);
         }
 
         internal void F(bool A) {
@@ -49,7 +49,7 @@ namespace A {
             if (method != null) {
                 object service = this.control.Site.GetService(overlayServiceType);
                 if (service != null) {
-                    Rectangle rectangle = new Rectangle(this.control.PointToScreen(SD.D(bounds.OB)), bounds.SB);
+                    Rectangle rectangle = new Rectangle(this.control.PointToScreen((Point)bounds.OB), bounds.SB);
                     method.Invoke(service, new object[1] { rectangle });
                 }
             }

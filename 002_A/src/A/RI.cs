@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for Controls, NC.
 	/// </summary>
-	internal interface RI
+	internal interface RI : GC
 	{
 		void IC(UD dc, RD rc, BorderStyle style, FN state);
 		void NC(UD dc, RD rcClip, RD rcClient);

@@ -12,7 +12,7 @@ namespace A
 	internal sealed class SE
 	{
 		/// <summary>
-		/// RECT: jt left, ju top, jv right, jw bottom.
+		/// RECT: jt left, ju top, jv right, jw bottom; C width, D height.
 		/// </summary>
 		internal struct GE
 		{
@@ -28,6 +28,9 @@ namespace A
 				this.jv = right;
 				this.jw = bottom;
 			}
+
+			public int C { get { return this.jv - this.jt; } }
+			public int D { get { return this.jw - this.ju; } }
 		}
 
 		/// <summary>

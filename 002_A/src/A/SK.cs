@@ -6,12 +6,12 @@ namespace A {
 
         public SK(uint A) {
             this.handle = SE.N(IntPtr.Zero, new IntPtr(A));
-            GC.SuppressFinalize(this);
+            System.GC.SuppressFinalize(this);
         }
 
         public SK(IntPtr A) {
             this.handle = A;
-            GC.SuppressFinalize(this);
+            System.GC.SuppressFinalize(this);
         }
 
         public IntPtr B {

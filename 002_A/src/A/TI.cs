@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for BM.
 	/// </summary>
-	internal interface TI
+	internal interface TI : GC
 	{
 		void EC(UD dc, RD rc);
 		void GC(UD dc, RD rc, EG part, IH state);

@@ -241,16 +241,16 @@ namespace A {
 		public static void R(IntPtr hWnd, ref RD rect) {
 			MB.g windowRect = default(MB.g);
 			MB.qy(hWnd, ref windowRect);
-			rect.U(-windowRect.A, -windowRect.B);
+			rect.U(-windowRect.dj, -windowRect.dk);
 		}
 
 		public static void R(IntPtr hWnd, ref MB.g rect) {
 			MB.g windowRect = default(MB.g);
 			MB.qy(hWnd, ref windowRect);
-			rect.dj -= windowRect.A;
-			rect.dk -= windowRect.B;
-			rect.dl -= windowRect.A;
-			rect.dm -= windowRect.B;
+			rect.dj -= windowRect.dj;
+			rect.dk -= windowRect.dk;
+			rect.dl -= windowRect.dj;
+			rect.dm -= windowRect.dk;
 		}
 
 		/// <summary>
@@ -290,7 +290,7 @@ namespace A {
 		public static RD S(IntPtr hWnd, RD rect) {
 			MB.g windowRect = default(MB.g);
 			MB.qy(hWnd, ref windowRect);
-			return new RD(rect.IB + windowRect.A, rect.KB + windowRect.B, rect.LB + windowRect.A, rect.MB + windowRect.B);
+			return new RD(rect.IB + windowRect.dj, rect.KB + windowRect.dk, rect.LB + windowRect.dj, rect.MB + windowRect.dk);
 		}
 
 		public static SD T(IntPtr hWnd, SD point) {

@@ -1085,6 +1085,24 @@ namespace A
       }
     }
 
+    /// <summary>
+    /// Paints the frame and scroll bars straight into the window DC, as YB.NL does.
+    /// </summary>
+    protected void NL()
+    {
+      IntPtr dc = MB.A(IJ, IntPtr.Zero, 19U);
+      RD client = metrics.LD;
+      if (client.TB > 0 && client.UB > 0)
+      {
+        MB.J(dc, client.IB, client.KB, client.LB, client.MB);
+      }
+      UD canvas = skin.IB(metrics.GD.SB);
+      BK(canvas, metrics.GD, IntPtr.Zero);
+      canvas.UB(dc);
+      MB.ro(dc, IntPtr.Zero);
+      MB.F(IJ, dc);
+    }
+
     protected virtual bool PK
     {
       get

@@ -6,12 +6,12 @@ namespace A {
 
         public TK(uint A) {
             this.handle = SE.M(IntPtr.Zero, new IntPtr(A));
-            GC.SuppressFinalize(this);
+            System.GC.SuppressFinalize(this);
         }
 
         public TK(IntPtr A) {
             this.handle = A;
-            GC.SuppressFinalize(this);
+            System.GC.SuppressFinalize(this);
         }
 
         public IntPtr B {

@@ -492,10 +492,10 @@ namespace A
             {
                 WM wm = B[i];
                 // Every index in wm must be within C, or the array access throws.
-                OC nm = C[wm.A];
-                OC om = C[wm.B];
-                OC pm = C[wm.C];
-                OC bgColor = C[wm.D];
+                OC nm = C[(int)wm.A];
+                OC om = C[(int)wm.B];
+                OC pm = C[(int)wm.C];
+                OC bgColor = C[(int)wm.D];
 
                 RD lm = A;
                 lm.TB -= 1; lm.UB -= 1;

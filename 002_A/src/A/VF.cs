@@ -229,7 +229,7 @@ namespace A
 
 		protected override void BK(UD canvas, RD bounds, IntPtr hdc)
 		{
-			this.skin.IC(canvas, bounds, VM.C);
+			this.skin.IC(canvas, bounds, global::A.VM.C);
 			base.BK(canvas, bounds, hdc);
 		}
 

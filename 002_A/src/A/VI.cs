@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for WC.
 	/// </summary>
-	internal interface VI
+	internal interface VI : GC
 	{
 		int EE { get; }
 		void ME(UD dc, RD rc, DG part, KH state);

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for NJ, PK, QF.
 	/// </summary>
-	internal interface WF
+	internal interface WF : GC
 	{
 		int EE { get; }
 		OC FE { get; }

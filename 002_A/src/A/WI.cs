@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for NJ.2, SC.
 	/// </summary>
-	internal interface WI
+	internal interface WI : GC
 	{
 		void CC(UD dc, RD rc, OG part, ZH state);
 		int EE { get; }

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for Controls, IJ.
 	/// </summary>
-	internal interface XE
+	internal interface XE : GC
 	{
 		OC TC { get; }
 		OC WB { get; }

@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for NJ.2.
 	/// </summary>
-	internal interface XI
+	internal interface XI : GC
 	{
 		void AC(UD dc, RD rcBar, MH state);
 		void DC(UD dc, string strText, RD rc, AG af, uint nFormat);

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for LK, NJ.2.
 	/// </summary>
-	internal interface YI
+	internal interface YI : GC
 	{
 		void AC(UD dc, RD rc, RH state);
 		void CC(UD dc, RD rc, HG part, SH state);

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for Controls, TF.
 	/// </summary>
-	internal interface ZC
+	internal interface ZC : GC
 	{
 		OC WB { get; }
 		WD XB { get; }

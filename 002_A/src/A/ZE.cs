@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for SS_Skin.
 	/// </summary>
-	internal interface ZE
+	internal interface ZE : GC
 	{
 		void AD(UD dc, RD rc, KG part, BH state);
 		void BD(UD dc, RD rc, VM edge);

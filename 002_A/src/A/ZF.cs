@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for VF.
 	/// </summary>
-	internal interface ZF
+	internal interface ZF : YE
 	{
 		OC WB { get; }
 		WD XB { get; }

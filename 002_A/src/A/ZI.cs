@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Drawing contract that the skin renderer GJ implements for NativeHeaderWindow.
 	/// </summary>
-	internal interface ZI
+	internal interface ZI : GC
 	{
 		void AC(UD dc, RD rc);
 		void DC(UD dc, string strText, RD rcDraw, AG af, uint uFormat, PH state);

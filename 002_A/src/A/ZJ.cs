@@ -184,7 +184,7 @@ namespace A
 				// The extra fill is drawn only when the border is wider than one pixel.
 				if (this.VM.OD > 1)
 				{
-					ZJ.QM(surface, bounds, this.skin.XB);
+					QM(surface, bounds, this.skin.XB);
 				}
 				this.skin.IC(surface, bounds, global::A.IN.A);
 			}

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using A;
+using GC = A.GC;
 
 namespace TelsaNex.OSSkin
 {
@@ -222,7 +223,7 @@ namespace TelsaNex.OSSkin
                 }
                 if (part != this.hotPart)
                 {
-                    if (this.hotPart != KN.A)
+                    if (this.hotPart != global::A.KN.A)
                     {
                         this.DrawButton(this.hotPart, YG.A);
                     }
@@ -235,7 +236,7 @@ namespace TelsaNex.OSSkin
         private void OnLeftButtonDown(ref XB.VB m)
         {
             this.mouseState = this.mouseState | EN.C;
-            if (this.hotPart == KN.C)
+            if (this.hotPart == global::A.KN.C)
             {
                 this.DrawButton(this.hotPart, YG.C);
             }
@@ -245,7 +246,7 @@ namespace TelsaNex.OSSkin
         private void OnLeftButtonUp(ref XB.VB m)
         {
             this.mouseState = this.mouseState & ~EN.C;
-            if (this.hotPart == KN.C)
+            if (this.hotPart == global::A.KN.C)
             {
                 this.DrawButton(this.hotPart, YG.B);
             }
@@ -257,8 +258,8 @@ namespace TelsaNex.OSSkin
             this.mouseState = EN.A;
             this.trackingMouseLeave = false;
             // Leaving redraws the button in its normal look whatever part was hot.
-            this.DrawButton(KN.B, YG.A);
-            this.hotPart = KN.A;
+            this.DrawButton(global::A.KN.B, YG.A);
+            this.hotPart = global::A.KN.A;
         }
 
         private void OnInitialize(ref XB.VB m)
@@ -459,7 +460,7 @@ namespace TelsaNex.OSSkin
                 MB.J(hdc, this.layout.LD.IB + 1, this.layout.LD.KB + 1, this.layout.LD.LB - 1, this.layout.LD.MB - 1);
                 UD buffer = this.skin.IB(this.layout.GD.SB);
                 // Any part other than KN.B takes the given state; KN.B is always drawn normal.
-                if (part != KN.B)
+                if (part != global::A.KN.B)
                 {
                     this.skin.IE(buffer, this.layout.GD, state);
                     this.skin.XD(buffer, this.layout.NE, state);

@@ -7,6 +7,7 @@ namespace TelsaNex.OSSkin
     using System.Diagnostics;
     using System.Drawing;
     using System.Windows.Forms;
+    using GC = A.GC;
 
     #endregion // Using directives
 

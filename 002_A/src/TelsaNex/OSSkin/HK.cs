@@ -6,6 +6,7 @@ namespace TelsaNex.OSSkin
     using System;
     using System.Drawing;
     using System.Windows.Forms;
+    using GC = A.GC;
 
     #endregion // Using directives
 
@@ -190,14 +191,14 @@ namespace TelsaNex.OSSkin
             if ((exstyle & 0x00000200 /* WS_EX_CLIENTEDGE */) != 0) {
                 // The extended edge bits are tested before WS_BORDER, so a window with both a
                 // client edge and a border is treated as a client edge.
-                borderStyle = global::TelsaNex.OSSkin.VM.C;
+                borderStyle = global::A.VM.C;
             } else if ((exstyle & 0x00020000 /* WS_EX_STATICEDGE */) != 0) {
-                borderStyle = global::TelsaNex.OSSkin.VM.D;
+                borderStyle = global::A.VM.D;
             } else if ((style & 0x00800000 /* WS_BORDER */) != 0) {
-                borderStyle = global::TelsaNex.OSSkin.VM.B;
+                borderStyle = global::A.VM.B;
             } else {
                 // No edge or border bit is set, so no frame is reserved or drawn.
-                borderStyle = global::TelsaNex.OSSkin.VM.A;
+                borderStyle = global::A.VM.A;
             }
             // Reset colors
             ResetSkin();
@@ -294,13 +295,13 @@ namespace TelsaNex.OSSkin
             // style, which is read once.
             frameGeometry.HD.HE = (style & 0x00100000 /* WS_HSCROLL */) != 0;
             // According to the border type calculate the client region
-            if (borderStyle == global::TelsaNex.OSSkin.VM.C) {
+            if (borderStyle == global::A.VM.C) {
                 // A client edge reserves 2 pixels; a static edge and a plain border each reserve
                 // 1, matching what skin.IC draws.
                 frameGeometry.OD = 2;
-            } else if (borderStyle == global::TelsaNex.OSSkin.VM.D) {
+            } else if (borderStyle == global::A.VM.D) {
                 frameGeometry.OD = 1;
-            } else if (borderStyle == global::TelsaNex.OSSkin.VM.B) {
+            } else if (borderStyle == global::A.VM.B) {
                 frameGeometry.OD = 1;
             } else {
                 // No border, so BK draws nothing either.
@@ -322,7 +323,7 @@ namespace TelsaNex.OSSkin
         /// </param>
         protected override void BK(UD graphics, RD rectangle, nint parameter) {
             // Check for border
-            if (borderStyle != global::TelsaNex.OSSkin.VM.A) {
+            if (borderStyle != global::A.VM.A) {
                 // Draw flat border
                 skin.IC(graphics, rectangle, borderStyle);
             }

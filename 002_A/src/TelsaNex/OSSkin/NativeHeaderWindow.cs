@@ -79,7 +79,7 @@ namespace TelsaNex.OSSkin {
                 // Later stages size their graphics from paintBounds, so the prepaint stage must
                 // run before items or post-paint are drawn.
                 this.paintBounds = RD.H(TJ.W(m.A));
-                UD graphics = renderer.CreateGraphics(this.paintBounds.Size);
+                UD graphics = renderer.IB(this.paintBounds.Size);
                 graphics.V(nm.ga);
                 renderer.AC(graphics, RD.H(this.paintBounds));
                 graphics.W(nm.ga);
@@ -90,7 +90,7 @@ namespace TelsaNex.OSSkin {
             }
             if(nm.fz == CDDS_ITEMPREPAINT) {
                 if(nm.gb.A) {
-                    UD graphics = renderer.CreateGraphics(this.paintBounds.Size);
+                    UD graphics = renderer.IB(this.paintBounds.Size);
                     graphics.V(nm.ga);
                     // The item index arrives pointer-sized and is narrowed to int.
                     int index = (int)((IntPtr)nm.B).ToInt64();
@@ -124,7 +124,7 @@ namespace TelsaNex.OSSkin {
                 // An empty result means the columns fill the bounds and nothing is painted after
                 // them.
                 if(!emptyArea.I) {
-                    UD graphics = renderer.CreateGraphics(this.paintBounds.Size);
+                    UD graphics = renderer.IB(this.paintBounds.Size);
                     graphics.V(nm.ga);
                     renderer.AC(graphics, emptyArea);
                     graphics.W(nm.ga);

@@ -184,5 +184,23 @@ namespace TelsaNex.OSSkin
             get { return (KnownColor)_knownColorState; }
         }
 
+        // The engine's names for the members above, in the same order.
+        public static OC N { get { return Empty; } }
+        public static OC O { get { return Black; } }
+        public static OC P { get { return White; } }
+        public static OC R { get { return Transparent; } }
+        public static bool T(OC c1, OC c2) { return c1 == c2; }
+        public static bool U(OC c1, OC c2) { return c1 != c2; }
+        public Color V() { return ToColor(); }
+        public static OC W(CL index) { return FromSysColor(index); }
+        public bool X { get { return IsEmpty; } }
+        public bool Y { get { return IsTransparent; } }
+        public int Z { get { return Value; } }
+        public byte CB { get { return _b; } }
+        public byte DB { get { return _g; } }
+        public byte EB { get { return _r; } }
+        public bool FB { get { return IsSystemColor; } }
+        public KnownColor GB { get { return KnownColor; } }
+
     }
 }

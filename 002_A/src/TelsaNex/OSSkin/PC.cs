@@ -192,7 +192,7 @@ namespace TelsaNex.OSSkin
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize(this);
+            System.GC.SuppressFinalize(this);
         }
 
         /// <summary>
@@ -347,7 +347,7 @@ namespace TelsaNex.OSSkin
             // A shadow color plus shadow data promotes the type to Single, unless the theme set
             // None explicitly.
             if ((!_textShadowColor.IsEmpty 
-                        && !_text_shadow.IsEmpty
+                        && !_text_shadow.I
                         && (_text_shadow_type != TextShadowType.None)))
             {
                 _text_shadow_type = TextShadowType.Single;
@@ -436,7 +436,7 @@ namespace TelsaNex.OSSkin
             {
                 _fontHighlight = new WD(this._svrColor);
             }
-            else if (this._svrColor != _fontHighlight.forColor)
+            else if (this._svrColor != _fontHighlight.Color)
             {
                 _fontHighlight.Dispose();
                 _fontHighlight = new WD(this._svrColor);
@@ -457,7 +457,7 @@ namespace TelsaNex.OSSkin
             {
                 _fontShadow = new WD(this._svrShadowColor);
             }
-            else if ((this._svrShadowColor != _fontShadow.forColor))
+            else if ((this._svrShadowColor != _fontShadow.Color))
             {
                 _fontShadow.Dispose();
                 _fontShadow = new WD(this._svrShadowColor);
@@ -1258,5 +1258,48 @@ namespace TelsaNex.OSSkin
             get { return _trueSizeScaling; }
             set { _trueSizeScaling = value; }
         }
+
+        // The skin renderer (GJ, OldEffects, CC) reads these properties under their engine names;
+        // each one forwards to the property above that holds the same value.
+        internal PC ZE { get { return selfReference2; } set { selfReference2 = value; } }
+        internal bool BF { get { return bInitialized; } }
+        internal bool CF { get { return transparent; } set { transparent = value; } }
+        internal bool EF { get { return borderOnly; } }
+        internal bool OF { get { return sourceShrink; } }
+        internal int PF { get { return imageCount; } set { imageCount = value; } }
+        internal int RF { get { return borderSize; } }
+        internal int ZF { get { return progressChunkSize; } }
+        internal int AG { get { return progressSpaceSize; } }
+        internal AG RG { get { return image_text_padding; } set { image_text_padding = value; } }
+        internal EF SG { get { return image_file; } set { image_file = value; } }
+        internal EF TG { get { return image_file1; } }
+        internal EF UG { get { return image_file2; } }
+        internal EF VG { get { return image_file3; } }
+        internal EF WG { get { return image_file4; } }
+        internal EF XG { get { return image_file5; } }
+        internal EF ZG { get { return glyph_file; } }
+        internal SD LH { get { return textShadow; } }
+        internal OJ TH { get { return border_color; } set { border_color = value; } }
+        internal OJ UH { get { return fill_color; } set { fill_color = value; } }
+        internal OJ VH { get { return font_color; } }
+        internal OC XH { get { return background_color; } set { background_color = value; } }
+        internal OC YH { get { return background_color1; } set { background_color1 = value; } }
+        internal OC DI { get { return background_color2; } }
+        internal OC ZH { get { return fontColor; } }
+        internal OC AI { get { return fontColorDisabled; } }
+        internal OC BI { get { return fontHighlightColor; } }
+        internal OC CI { get { return fontShadowColor; } }
+        internal OC JI { get { return transparentColor; } set { transparentColor = value; } }
+        internal OC SI { get { return textShadowColor; } }
+        internal OC UI { get { return glyphTransparentColor; } }
+        internal BkgrdType YI { get { return background_type; } set { background_type = value; } }
+        internal SizingType BJ { get { return sizing_type; } set { sizing_type = value; } }
+        internal ContentAlign DJ { get { return content_align; } }
+        internal TextShadowType HJ { get { return text_shadow_type; } }
+        internal ImageLayout IJ { get { return image_layout; } set { image_layout = value; } }
+        internal GlyphType JJ { get { return stockGlyphType; } }
+        internal ImageSelectType KJ { get { return imageSelectType; } }
+        internal WD XE() { return getFontHighlight(); }
+        internal WD YE() { return getFontShadow(); }
     }
 }

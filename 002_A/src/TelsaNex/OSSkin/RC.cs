@@ -159,7 +159,7 @@ namespace TelsaNex.OSSkin
                     component = new FL(pWnd);
                     break;
                 case ControlType.HeaderControl:
-                    component = new DN(pWnd);
+                    component = new NativeHeaderWindow(pWnd);
                     break;
                 case ControlType.MenuControl:
                     component = new GL(pWnd);

@@ -46,12 +46,13 @@ namespace TelsaNex.OSSkin
 
     /// <summary>
     /// Manual means the caller applies the skin itself; Automatic lets the component apply it
-    /// without an explicit call.
+    /// without an explicit call. None leaves the system colour, drawing and metric hooks off.
     /// </summary>
     public enum SkinMode
     {
         Manual,
-        Automatic
+        Automatic,
+        None
     }
 
     public enum ToolStripRenderStyle

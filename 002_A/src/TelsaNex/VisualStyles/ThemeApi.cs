@@ -73,7 +73,8 @@ namespace TelsaNex.VisualStyles
         Undefined=-1,
         ImageFile=0,
         BorderFill=1,
-        None=2
+        None=2,
+        Transparent=3
     };
 
     enum SizingType

@@ -1,0 +1,16 @@
+using System.Collections;
+using BrightIdeasSoftware;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Selects the objects in the list again.
+    /// </summary>
+    internal static class CobaltSpool
+    {
+        internal static void Invoke(ObjectListView listView, IList selection)
+        {
+            listView.SelectedObjects = selection;
+        }
+    }
+}

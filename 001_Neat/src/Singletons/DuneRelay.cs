@@ -1,0 +1,15 @@
+using System.Collections;
+
+namespace Singletons
+{
+    /// <summary>
+    /// How many items the list holds.
+    /// </summary>
+    internal static class DuneRelay
+    {
+        internal static int Invoke(ICollection list)
+        {
+            return list.Count;
+        }
+    }
+}

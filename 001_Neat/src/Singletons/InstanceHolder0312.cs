@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The list view's small image list.
+    /// </summary>
+    internal static class InstanceHolder0312
+    {
+        internal static ImageList Invoke(ListView listView)
+        {
+            return listView.SmallImageList;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using BrightIdeasSoftware;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Redraws the object's row.
+    /// </summary>
+    internal static class SingletonHolder0023
+    {
+        internal static void Invoke(ObjectListView listView, object model)
+        {
+            listView.RefreshObject(model);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Sets a control's padding.
+    /// </summary>
+    internal static class SingletonHolder008
+    {
+        internal static void Invoke(Control control, Padding padding)
+        {
+            control.Padding = padding;
+        }
+    }
+}

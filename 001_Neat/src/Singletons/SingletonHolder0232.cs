@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Removes the image under the key.
+    /// </summary>
+    internal static class SingletonHolder0232
+    {
+        internal static void Invoke(ImageList.ImageCollection images, string key)
+        {
+            images.RemoveByKey(key);
+        }
+    }
+}

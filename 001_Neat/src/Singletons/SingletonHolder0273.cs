@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The image's width.
+    /// </summary>
+    internal static class SingletonHolder0273
+    {
+        internal static int Invoke(Image image)
+        {
+            return image.Width;
+        }
+    }
+}

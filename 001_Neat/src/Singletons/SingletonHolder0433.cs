@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The images of an image list.
+    /// </summary>
+    internal static class SingletonHolder0433
+    {
+        internal static ImageList.ImageCollection Invoke(ImageList imageList)
+        {
+            return imageList.Images;
+        }
+    }
+}

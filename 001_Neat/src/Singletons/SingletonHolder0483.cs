@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Lets the window handle its waiting messages.
+    /// </summary>
+    internal static class SingletonHolder0483
+    {
+        internal static void Invoke()
+        {
+            Application.DoEvents();
+        }
+    }
+}

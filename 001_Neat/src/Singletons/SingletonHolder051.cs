@@ -1,0 +1,15 @@
+using System.ComponentModel;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Whether the background work was cancelled.
+    /// </summary>
+    internal static class SingletonHolder051
+    {
+        internal static bool Invoke(RunWorkerCompletedEventArgs e)
+        {
+            return e.Cancelled;
+        }
+    }
+}

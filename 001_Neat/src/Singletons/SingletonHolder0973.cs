@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace Singletons
+{
+    /// <summary>
+    /// Disposes the window when disposing is asked for.
+    /// </summary>
+    internal static class SingletonHolder0973
+    {
+        internal static void DisposeBase(Form owner, bool disposing)
+        {
+            if (disposing)
+                owner.Dispose();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections;
+using BrightIdeasSoftware;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The list's selected objects.
+    /// </summary>
+    internal static class SingletonHolder135
+    {
+        internal static IList Invoke(ObjectListView listView)
+        {
+            return listView.SelectedObjects;
+        }
+    }
+}

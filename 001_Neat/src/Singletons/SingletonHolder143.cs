@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace Singletons
+{
+    /// <summary>
+    /// The image's height.
+    /// </summary>
+    internal static class SingletonHolder143
+    {
+        internal static int Invoke(Image image)
+        {
+            return image.Height;
+        }
+    }
+}
