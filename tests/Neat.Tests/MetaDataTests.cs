@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -94,30 +95,45 @@ public class MetaDataTests
         Assert.Equal(MetaDataStatus.Failed_MissingFile, Fetch("Orbit").Status);
     }
 
-    // Runs the main window as the program starts it (trial licence), on a UI thread of its own.
+    // Windows Forms under Mono keeps to one UI thread: every main window of these tests runs on it.
+    static readonly BlockingCollection<Action> UiWork = StartUiThread();
+
+    static BlockingCollection<Action> StartUiThread()
+    {
+        BlockingCollection<Action> work = new BlockingCollection<Action>();
+        Thread ui = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); });
+        ui.IsBackground = true;
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+        return work;
+    }
+
+    // Runs the main window as the program starts it (trial licence).
     static void WithMainWindow(Action<FormMain> body)
     {
         UseSampleLibrary();
         ExceptionDispatchInfo error = null;
-        Thread ui = new Thread(() =>
+        using (ManualResetEvent done = new ManualResetEvent(false))
         {
-            try
+            UiWork.Add(() =>
             {
-                using (FormMain form = new FormMain(IClientLicense.GetLicense(""), false))
+                try
                 {
-                    form.Show();
-                    PumpUntil(() => Get<ObjectListView>(form, "songListView2").GetItemCount() > 0);
-                    body(form);
+                    using (FormMain form = new FormMain(IClientLicense.GetLicense(""), false))
+                    {
+                        form.Show();
+                        PumpUntil(() => Get<ObjectListView>(form, "songListView2").GetItemCount() > 0);
+                        body(form);
+                    }
                 }
-            }
-            catch (Exception e)
-            {
-                error = ExceptionDispatchInfo.Capture(e);
-            }
-        });
-        ui.SetApartmentState(ApartmentState.STA);
-        ui.Start();
-        ui.Join();
+                catch (Exception e)
+                {
+                    error = ExceptionDispatchInfo.Capture(e);
+                }
+                done.Set();
+            });
+            done.WaitOne();
+        }
         if (error != null)
             error.Throw();
     }
