@@ -408,7 +408,7 @@ namespace Neat
                     // Saved as (artist)_(source)_(index)_(counter).jpg, which is the shape
                     // purgeOldCovers splits apart on the next run.
                     newFile = bartTemp
-                             + "\\"
+                             + Path.DirectorySeparatorChar
                              + album.artist
                              + "_"
                              + configurationString

@@ -12,7 +12,7 @@ namespace Neat
     /// </summary>
     public class CheckForUpdate : IDisposable
     {
-        public static string xmlFileUrl = StringTable.ReadString(17850);
+        public static string xmlFileUrl = "http://www.vendor.example/neat/version.xml";
 
         private const string STATE_FILE = "UpdateState.dat";
 

@@ -16,6 +16,7 @@ namespace Neat
     public class ClientLicense
     {
         private const string LICENSE_FILE = "License.dat";
+        private const string LICENSE_SERVER = "http://www.vendor.example/activate";
 
         private readonly string licenseKey;
         private int regCode;
@@ -133,7 +134,7 @@ namespace Neat
                 string body = String.Format("action={0}&key={1}&regcode={2}&email={3}&tracks={4}",
                     action, HttpUtility.UrlEncode(licenseKey), code, HttpUtility.UrlEncode(email), HttpUtility.UrlEncode(TrackCountAntispam));
                 byte[] data = Encoding.UTF8.GetBytes(body);
-                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(StringTable.ReadString(18401));
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(LICENSE_SERVER);
                 req.Method = "POST";
                 req.ContentType = Constants.CONTENT_TYPE;
                 req.UserAgent = Engine.USERAGENT;
@@ -186,6 +187,12 @@ namespace Neat
                 Company = v["company"];
                 RegTill = v["regtill"];
                 SensorId = v["sensorid"];
+                // A stored activation counts only while the licence server confirms it.
+                if (activated)
+                {
+                    string reply = AskServer("check", regCode, Email);
+                    activated = reply != null && reply.Contains(StringTable.ReadString(18641));
+                }
             }
             catch (Exception)
             {

@@ -184,6 +184,7 @@ namespace Neat
 					// Sorting by ascending Index makes the lower positions fill first, so each
 					// later Insert lands where it was arranged.
 					items.Sort(ItemComparison);
+					Owner.ArtworkView.Items.Clear();
 
 					foreach (ImageListViewItem item in items)
 					{

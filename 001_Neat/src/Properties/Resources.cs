@@ -39,8 +39,9 @@ namespace Neat.Properties
         internal static Bitmap Network_30x16 { get { return ImageResources.network_offline; } }
 
         /// <summary>
-        /// A blank placeholder the size of the splash screen's days-left label.
+        /// A blank (white) placeholder for the splash screen's days-left label (187x25, which writes in black),
+        /// a little wider so that it still fills the label when font scaling widens it.
         /// </summary>
-        internal static Bitmap DaysLeftBackground { get { return new Bitmap(187, 25); } }
+        internal static Bitmap DaysLeftBackground { get { Bitmap b = new Bitmap(220, 25); using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.White); return b; } }
     }
 }
