@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Singletons;
 
 namespace Neat
 {
@@ -32,9 +33,13 @@ namespace Neat
         public FreshlyFetchedArtworkStatus FreshlyFetchedArtwork = FreshlyFetchedArtworkStatus.NotFreshlyFetched;
 
         /// <summary>
-        /// The album's kind as the album list shows it; the library leaves it unset.
+        /// The album's kind as the album list shows it: the with-artwork category (the one its
+        /// label and the album filter share) when every track carries artwork, otherwise none.
         /// </summary>
-        public string Category;
+        public string Category
+        {
+            get { return HasAlbumArtwork ? StringTable.ReadString(4230) : null; }
+        }
 
         public Album(string name, string artist, string composer)
         {

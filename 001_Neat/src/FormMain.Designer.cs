@@ -1296,7 +1296,7 @@ namespace Neat
             this.MainMenuStrip = this.menuStrip;
             this.MinimumSize = new System.Drawing.Size(900, 600);
             this.Name = "FormMain";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Neat";
             this.Load += new System.EventHandler(this.OnMainFormLoad);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnMainFormClosing);

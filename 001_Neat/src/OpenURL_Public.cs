@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace Neat
 {
     /// <summary>
-    /// Opens a web address in the user's browser; FinallyOpenURL runs on its own thread.
+    /// Opens a web address in the user's browser; FinallyOpenURL runs on its own thread and, when
+    /// no browser opens, tells the user on ownerForm.
     /// </summary>
     public class OpenURL_Public
     {
@@ -20,7 +21,19 @@ namespace Neat
             }
             catch (Exception)
             {
-                // No browser could be started; the window that asked goes on as before.
+                // No browser could be started: the window that asked shows the address instead
+                // (unless it has closed meanwhile).
+                try
+                {
+                    ownerForm.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        MessageBox.Show(ownerForm, "No web browser could be opened for " + strURL, Messages.BROWSE_MSG_TITLE,
+                            MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }));
+                }
+                catch (Exception)
+                {
+                }
             }
         }
     }

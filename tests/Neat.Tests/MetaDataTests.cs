@@ -108,6 +108,17 @@ public class MetaDataTests
         return work;
     }
 
+    // Mono posts every WindowsFormsSynchronizationContext to the thread that made the first one,
+    // which may be another test's; this one posts to the window's own thread.
+    sealed class FormContext : SynchronizationContext
+    {
+        readonly Control window;
+        public FormContext(Control window) { this.window = window; }
+        public override void Post(SendOrPostCallback d, object state) { window.BeginInvoke(d, state); }
+        public override void Send(SendOrPostCallback d, object state) { window.Invoke(d, state); }
+        public override SynchronizationContext CreateCopy() { return this; }
+    }
+
     // Runs the main window as the program starts it (trial licence).
     static void WithMainWindow(Action<FormMain> body)
     {
@@ -121,7 +132,13 @@ public class MetaDataTests
                 {
                     using (FormMain form = new FormMain(IClientLicense.GetLicense(""), false))
                     {
+                        WindowsFormsSynchronizationContext.AutoInstall = false;
+                        SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                         form.Show();
+                        Console.WriteLine("DIAG ctx=" + SynchronizationContext.Current + " thread=" + Thread.CurrentThread.ManagedThreadId);
+                        for (int k = 0; k < 50; k++) { Application.DoEvents(); Thread.Sleep(20); }
+                        SongLibrary lib = Get<SongLibrary>(form, "library");
+                        Console.WriteLine("DIAG lib=" + (lib == null ? "null" : lib.List.Count + " loading=" + lib.IsLoading) + " items=" + Get<ObjectListView>(form, "songListView2").GetItemCount() + " ctx=" + SynchronizationContext.Current);
                         PumpUntil(() => Get<ObjectListView>(form, "songListView2").GetItemCount() > 0);
                         body(form);
                     }
