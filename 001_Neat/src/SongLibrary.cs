@@ -144,7 +144,8 @@ namespace Neat
         }
 
         /// <summary>
-        /// Reads the library again and returns when it is read; no events are raised.
+        /// Reads the library again and returns when it is read; its end is reported as a
+        /// background load's is.
         /// </summary>
         public void Load()
         {
@@ -152,6 +153,7 @@ namespace Neat
             SongLoader syncLoader = new SongLoader();
             syncLoader.LoadSongs();
             TakeSongs(syncLoader);
+            ReportLoaded(false);
         }
 
         /// <summary>
@@ -195,8 +197,13 @@ namespace Neat
         {
             SongLoader finished = (SongLoader)sender;
             TakeSongs(finished);
+            ReportLoaded(e.Cancelled);
+        }
+
+        private void ReportLoaded(bool cancelled)
+        {
             ProgressEventArgs args = new ProgressEventArgs(100, null, null);
-            args.IsCancelled = e.Cancelled;
+            args.IsCancelled = cancelled;
             EventHandler<ProgressEventArgs> handler = SongProcessingCompleteAsync;
             if (handler != null)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -95,17 +94,21 @@ public class MetaDataTests
         Assert.Equal(MetaDataStatus.Failed_MissingFile, Fetch("Orbit").Status);
     }
 
-    // Windows Forms under Mono keeps to one UI thread: every main window of these tests runs on it.
-    static readonly BlockingCollection<Action> UiWork = StartUiThread();
+    // One UI thread for these tests, kept pumping messages so that work posted to it never waits.
+    static readonly Control Ui = StartUiThread();
 
-    static BlockingCollection<Action> StartUiThread()
+    static Control StartUiThread()
     {
-        BlockingCollection<Action> work = new BlockingCollection<Action>();
-        Thread ui = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); });
-        ui.IsBackground = true;
-        ui.SetApartmentState(ApartmentState.STA);
-        ui.Start();
-        return work;
+        Control ui = null;
+        using (ManualResetEvent ready = new ManualResetEvent(false))
+        {
+            Thread thread = new Thread(() => { ui = new Control(); ui.CreateControl(); ready.Set(); Application.Run(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+        return ui;
     }
 
     // Mono posts every WindowsFormsSynchronizationContext to the thread that made the first one,
@@ -124,33 +127,28 @@ public class MetaDataTests
     {
         UseSampleLibrary();
         ExceptionDispatchInfo error = null;
-        using (ManualResetEvent done = new ManualResetEvent(false))
+        Ui.Invoke((MethodInvoker)delegate
         {
-            UiWork.Add(() =>
+            try
             {
-                try
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                using (FormMain form = new FormMain(IClientLicense.GetLicense(""), false))
                 {
-                    using (FormMain form = new FormMain(IClientLicense.GetLicense(""), false))
-                    {
-                        WindowsFormsSynchronizationContext.AutoInstall = false;
-                        SynchronizationContext.SetSynchronizationContext(new FormContext(form));
-                        form.Show();
-                        Console.WriteLine("DIAG ctx=" + SynchronizationContext.Current + " thread=" + Thread.CurrentThread.ManagedThreadId);
-                        for (int k = 0; k < 50; k++) { Application.DoEvents(); Thread.Sleep(20); }
-                        SongLibrary lib = Get<SongLibrary>(form, "library");
-                        Console.WriteLine("DIAG lib=" + (lib == null ? "null" : lib.List.Count + " loading=" + lib.IsLoading) + " items=" + Get<ObjectListView>(form, "songListView2").GetItemCount() + " ctx=" + SynchronizationContext.Current);
-                        PumpUntil(() => Get<ObjectListView>(form, "songListView2").GetItemCount() > 0);
-                        body(form);
-                    }
+                    SynchronizationContext.SetSynchronizationContext(new FormContext(form));
+                    form.Show();
+                    PumpUntil(() => Get<ObjectListView>(form, "songListView2").GetItemCount() > 0);
+                    body(form);
                 }
-                catch (Exception e)
-                {
-                    error = ExceptionDispatchInfo.Capture(e);
-                }
-                done.Set();
-            });
-            done.WaitOne();
-        }
+            }
+            catch (Exception e)
+            {
+                error = ExceptionDispatchInfo.Capture(e);
+            }
+            finally
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
+        });
         if (error != null)
             error.Throw();
     }
