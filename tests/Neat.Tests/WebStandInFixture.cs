@@ -40,14 +40,19 @@ public sealed class WebStandInFixture
         Directory.CreateDirectory(Updates);
 
         string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebStandIn.exe");
-        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
         start.EnvironmentVariables["NEAT_WEB_PORT"] = Port.ToString();
         start.EnvironmentVariables["NEAT_UPDATES"] = Updates;
         start.EnvironmentVariables["NEAT_COVERS"] = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "samples", "covers"));
         server = Process.Start(start);
         server.OutputDataReceived += (s, e) => { };
+        server.ErrorDataReceived += (s, e) => { };
         server.BeginOutputReadLine();
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
+        server.BeginErrorReadLine();
+        // The runner unloads the tests' domain, or ends the process, after the last test.
+        EventHandler stop = (s, e) => { try { server.Kill(); } catch (Exception) { } };
+        AppDomain.CurrentDomain.DomainUnload += stop;
+        AppDomain.CurrentDomain.ProcessExit += stop;
 
         for (int tries = 0; ; tries++)
         {
