@@ -20,7 +20,16 @@ public class UpdateTests : IClassFixture<WebStandInFixture>
     public void ANewerVersionIsFoundAndAnEqualOneIsNot()
     {
         Version running = typeof(FormMain).Assembly.GetName().Version;
-        Assert.Equal(StringTable.ReadString(17915), StateAfterCheckAgainst(new Version(running.Major + 1, 0, 0, 0)));
-        Assert.Equal(StringTable.ReadString(17948), StateAfterCheckAgainst(running));
+        try
+        {
+            Assert.Equal(StringTable.ReadString(17915), StateAfterCheckAgainst(new Version(running.Major + 1, 0, 0, 0)));
+            Assert.Equal(StringTable.ReadString(17948), StateAfterCheckAgainst(running));
+        }
+        finally
+        {
+            // Other tests start the program against the same stand-in: it announces nothing newer again.
+            foreach (string file in Directory.GetFiles(WebStandInFixture.Updates))
+                File.Delete(file);
+        }
     }
 }
