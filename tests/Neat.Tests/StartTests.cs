@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Neat;
@@ -11,6 +12,8 @@ using Xunit;
 /// </summary>
 public class StartTests : IClassFixture<WebStandInFixture>
 {
+    static readonly FieldInfo LibraryField = typeof(FormMain).GetField("library", BindingFlags.Instance | BindingFlags.NonPublic);
+
     static T Open<T>() where T : Form
     {
         try
@@ -26,6 +29,8 @@ public class StartTests : IClassFixture<WebStandInFixture>
         return null;
     }
 
+    static string DIAG() { string r = ""; foreach (Form f in Application.OpenForms) r += " " + f.GetType().Name + ":" + f.Visible + ":" + f.IsHandleCreated + ":" + f.IsDisposed; return r; }
+
     [Fact]
     public void SplashOpensTheMainWindow()
     {
@@ -37,11 +42,13 @@ public class StartTests : IClassFixture<WebStandInFixture>
         main.IsBackground = true;
         main.Start();
 
+        // Shown, and done with what it starts on opening: the library is loaded into its lists.
         DateTime end = DateTime.Now.AddSeconds(60);
         FormMain window;
-        while ((window = Open<FormMain>()) == null)
+        SongLibrary library = null;
+        while ((window = Open<FormMain>()) == null || (library = (SongLibrary)LibraryField.GetValue(window)) == null || library.IsLoading || !library.HasSongs)
         {
-            Assert.True(DateTime.Now < end && main.IsAlive, "The main window did not open.");
+            Assert.True(DateTime.Now < end && main.IsAlive, "The main window did not open with the library.");
             Thread.Sleep(200);
         }
         Assert.False(Open<SplashScreenForm>() != null, "The splash is still shown.");
@@ -50,7 +57,7 @@ public class StartTests : IClassFixture<WebStandInFixture>
         window.BeginInvoke(new MethodInvoker(window.Close));
         while (!main.Join(200))
         {
-            Assert.True(DateTime.Now < end, "The program did not end.");
+            Assert.True(DateTime.Now < end, "The program did not end." + DIAG());
             OneTimeOffer offer = Open<OneTimeOffer>();
             if (offer != null)
                 offer.BeginInvoke(new MethodInvoker(offer.Close));
