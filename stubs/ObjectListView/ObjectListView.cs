@@ -424,6 +424,18 @@ namespace BrightIdeasSoftware
             base.OnDrawColumnHeader(e);
         }
 
+        // Mono's ListView loses its header when rows change while it is hidden (another tab shown);
+        // laying it out again when it shows brings the header back.
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                BeginUpdate();
+                EndUpdate();
+            }
+        }
+
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
         {
             e.DrawDefault = View != View.Details;

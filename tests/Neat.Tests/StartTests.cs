@@ -29,8 +29,6 @@ public class StartTests : IClassFixture<WebStandInFixture>
         return null;
     }
 
-    static string DIAG() { string r = ""; foreach (Form f in Application.OpenForms) r += " " + f.GetType().Name + ":" + f.Visible + ":" + f.IsHandleCreated + ":" + f.IsDisposed; return r; }
-
     [Fact]
     public void SplashOpensTheMainWindow()
     {
@@ -51,16 +49,18 @@ public class StartTests : IClassFixture<WebStandInFixture>
             Assert.True(DateTime.Now < end && main.IsAlive, "The main window did not open with the library.");
             Thread.Sleep(200);
         }
-        Assert.False(Open<SplashScreenForm>() != null, "The splash is still shown.");
+        Assert.Null(Open<SplashScreenForm>());
 
-        // Closing after a load may bring the one-time offer (modal) first: it is answered with its close.
+        // The window ends the load pumping messages (Application.DoEvents); it is closed once it is done, as by a
+        // user. Closing after a load may bring the one-time offer (modal) first: it is answered "Close Neat".
+        Thread.Sleep(2000);
         window.BeginInvoke(new MethodInvoker(window.Close));
         while (!main.Join(200))
         {
-            Assert.True(DateTime.Now < end, "The program did not end." + DIAG());
+            Assert.True(DateTime.Now < end, "The program did not end.");
             OneTimeOffer offer = Open<OneTimeOffer>();
             if (offer != null)
-                offer.BeginInvoke(new MethodInvoker(offer.Close));
+                offer.BeginInvoke(new MethodInvoker(offer.AcceptButton.PerformClick));
         }
     }
 }
