@@ -38,7 +38,7 @@ public class MetaDataTests
         Environment.SetEnvironmentVariable("NEAT_LASSO_CATALOGUE", Path.Combine(Samples, "Lasso.catalogue.tsv"));
     }
 
-    static Song Find(IEnumerable<Song> songs, string title)
+    internal static Song Find(IEnumerable<Song> songs, string title)
     {
         foreach (Song song in songs)
             if (song.Title == title)
@@ -46,7 +46,7 @@ public class MetaDataTests
         throw new KeyNotFoundException(title);
     }
 
-    static IITTrack Track(string title)
+    internal static IITTrack Track(string title)
     {
         foreach (IITTrack track in new iTunesApp().LibraryPlaylist.Tracks)
             if (track.Name == title)
@@ -123,7 +123,7 @@ public class MetaDataTests
     }
 
     // Runs the main window as the program starts it (trial licence).
-    static void WithMainWindow(Action<FormMain> body)
+    internal static void WithMainWindow(Action<FormMain> body)
     {
         UseSampleLibrary();
         ExceptionDispatchInfo error = null;
@@ -153,7 +153,7 @@ public class MetaDataTests
             error.Throw();
     }
 
-    static void PumpUntil(Func<bool> condition)
+    internal static void PumpUntil(Func<bool> condition)
     {
         DateTime end = DateTime.Now.AddSeconds(20);
         while (!condition())
@@ -164,7 +164,7 @@ public class MetaDataTests
         }
     }
 
-    static T Get<T>(FormMain form, string field)
+    internal static T Get<T>(FormMain form, string field)
     {
         return (T)typeof(FormMain).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
     }
