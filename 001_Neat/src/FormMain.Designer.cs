@@ -22,6 +22,8 @@ namespace Neat
             this.editMenuSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.copyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contactMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.supportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.homepageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpMenuSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
@@ -202,6 +204,8 @@ namespace Neat
             this.editMenuSeparator,
             this.copyMenuItem,
             this.contactMenuItem,
+            this.supportMenuItem,
+            this.homepageMenuItem,
             this.helpMenuSeparator,
             this.aboutMenuItem});
             this.helpMenuItem.Name = "helpMenuItem";
@@ -233,6 +237,20 @@ namespace Neat
             this.contactMenuItem.Size = new System.Drawing.Size(180, 22);
             this.contactMenuItem.Text = "&Activate...";
             this.contactMenuItem.Click += new System.EventHandler(this.OnActivateOnlineClicked);
+            // 
+            // supportMenuItem
+            // 
+            this.supportMenuItem.Name = "supportMenuItem";
+            this.supportMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.supportMenuItem.Text = "&Support";
+            this.supportMenuItem.Click += new System.EventHandler(this.OnSupportClicked);
+            // 
+            // homepageMenuItem
+            // 
+            this.homepageMenuItem.Name = "homepageMenuItem";
+            this.homepageMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.homepageMenuItem.Text = "Home&page";
+            this.homepageMenuItem.Click += new System.EventHandler(this.OnHomepageClicked);
             // 
             // helpMenuSeparator
             // 

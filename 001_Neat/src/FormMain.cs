@@ -169,6 +169,8 @@ namespace Neat {
         private ToolStripSeparator editMenuSeparator;
         private ToolStripMenuItem copyMenuItem;
         private ToolStripMenuItem contactMenuItem;
+        private ToolStripMenuItem supportMenuItem;
+        private ToolStripMenuItem homepageMenuItem;
         private ToolStripSeparator helpMenuSeparator;
         private ToolStripMenuItem aboutMenuItem;
         private Button closeButton;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
 
 namespace Neat
 {
@@ -38,7 +39,22 @@ namespace Neat
         /// </summary>
         public string TempTimePath
         {
-            get { return GetAlbumartCacheDirectory() + "\\" + this.persistentId + "_thumb.jpg"; }
+            get { return GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg"; }
+        }
+
+        /// <summary>
+        /// A library load builds new songs; one track is the same song in every load, so that what
+        /// is kept for a song (its lookup result, its selection) is found again after a reload.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            ITunesSong other = obj as ITunesSong;
+            return other != null && other.persistentId == this.persistentId;
+        }
+
+        public override int GetHashCode()
+        {
+            return this.persistentId.GetHashCode();
         }
 
         /// <summary>

@@ -128,8 +128,8 @@ namespace Neat
             ITunesSaveToCacheResult = COMStatus.None;
             if (!string.IsNullOrEmpty(this.FullPath))
             {
-                string original = ((ITunesSong)this).GetAlbumartCacheDirectory() + "\\" + this.persistentId + "_original.jpg";
-                string thumb = ((ITunesSong)this).GetAlbumartCacheDirectory() + "\\" + this.persistentId + "_thumb.jpg";
+                string original = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
+                string thumb = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg";
                 FileInfo tempfileinfooriginal = FileExists(original);
                 FileInfo tempfileinfothumb = FileExists(thumb);
                 // albumartCount starts at -1, so cover art is only loaded or kept once the count
@@ -250,7 +250,7 @@ namespace Neat
             {
                 if (this.albumartCount > 0)
                 {
-                    string original = ((ITunesSong)this).GetAlbumartCacheDirectory() + "\\" + this.persistentId + "_original.jpg";
+                    string original = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
                     FileInfo tempfileinfooriginal = FileExists(original);
                     if (tempfileinfooriginal != null)
                     {
@@ -267,7 +267,7 @@ namespace Neat
             {
                 if (this.albumartCount > 0)
                 {
-                    string thumb = ((ITunesSong)this).GetAlbumartCacheDirectory() + "\\" + this.persistentId + "_thumb.jpg";
+                    string thumb = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg";
                     FileInfo tempfileinfothumb = FileExists(thumb);
                     if (tempfileinfothumb != null)
                     {
@@ -460,14 +460,14 @@ namespace Neat
 
         /// <summary>
         /// Returns null when the directory cannot be created; callers then build paths beginning
-        /// with "\\".
+        /// with the directory separator.
         /// </summary>
         public String GetAlbumartCacheDirectory()
         {
             if (_albumarthpath == null)
             {
                 String basepath = ITunesSong.GetTheAppDataPath();
-                basepath = basepath + "\\Velrilix\\ProGit\\AlbumArtCache";
+                basepath = Path.Combine(basepath, "Velrilix", "ProGit", "AlbumArtCache");
                 if (System.IO.Directory.Exists(basepath))
                 {
                     _albumarthpath = basepath;
@@ -573,7 +573,7 @@ namespace Neat
 
         public bool CopyArtToCache(String artpath)
         {
-            String original = ((ITunesSong)this).GetAlbumartCacheDirectory() + "\\" + this.persistentId + "_original.jpg";
+            String original = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
 
             try
             {

@@ -176,9 +176,16 @@ public class MetaDataTests
         Song song = Find(Get<SongLibrary>(form, "library").List, title);
         Get<MetaDataFetchManager>(form, "metaDataFetchManager").Add(song);
         Get<MetaDataFetchManager>(form, "metaDataFetchManager").Start();
-        PumpUntil(() => form.mapMetaData.ContainsKey(song) && form.mapMetaData[song].Status == MetaDataStatus.Success);
+        PumpUntil(() => form.mapMetaData.ContainsKey(song) && form.mapMetaData[song].Status >= MetaDataStatus.Failed);
         list.SelectedObject = song;
         return form.mapMetaData[song];
+    }
+
+    // The lookup result the main window finds for the song of that title in its library as loaded now.
+    static MetaData Lookup(FormMain form, string title)
+    {
+        Song song = Find(Get<SongLibrary>(form, "library").List, title);
+        return (MetaData)typeof(FormMain).GetMethod("GetMetaData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { song });
     }
 
     static void Accept(FormMain form)
@@ -192,9 +199,13 @@ public class MetaDataTests
         WithMainWindow(form =>
         {
             form.Preferences.TrailNumSavedMetadata = 0;
+            Assert.Equal(MetaDataStatus.Failed_NoData, FetchAndSelect(form, "Harbour").Status);
             MetaData md = FetchAndSelect(form, "Dust on the Window");
             Accept(form);
             Assert.Equal(MetaDataStatus.Accepted, md.Status);
+            // The accept reloaded the library; both results belong to the reloaded songs too.
+            Assert.Same(md, Lookup(form, "Dust on the Window"));
+            Assert.Equal(MetaDataStatus.Failed_NoData, Lookup(form, "Harbour").Status);
             Assert.Equal("Blue Road (Deluxe Edition)", Track("Dust on the Window").Album);
             Assert.Equal("Folk Rock", Track("Dust on the Window").Genre);
             Assert.Equal(2005, Track("Dust on the Window").Year);
