@@ -137,9 +137,8 @@ namespace Neat
     
             private void OnMainFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
             {
-                // The exit offer is shown only when ManageiTunesWindow returns false; the call
-                // with true just before the dialog changes that preference, so the offer is not
-                // shown again on later closes.
+                // The exit offer is shown only while preferences.OTOShown is false; it is set just
+                // before the dialog, so the offer is not shown again on later closes.
                 if (!preferences.OTOShown)
                 {
                     if (IsExitOfferPending && !IsExitOfferDismissed)

@@ -181,8 +181,8 @@ namespace Neat
 					{
 						ItemComparison = new Comparison<ImageListViewItem>(CompareByIndex);
 					}
-					// Sorting by ascending Index makes the lower positions fill first, so each
-					// later Insert lands where it was arranged.
+					// Sorting by the rank ArrangeItemsWithSizes put in Tag makes the lower positions
+					// fill first, so each later Insert lands where it was arranged.
 					items.Sort(ItemComparison);
 					Owner.ArtworkView.Items.Clear();
 

@@ -46,7 +46,7 @@ namespace Neat
                 foreach (Song current in selectedSongs) {
                     if (!isFullVersion) {
                         // The limit is checked again for each song because every accepted save
-                        // increments SongsUpdated, so a free-edition batch stops partway once the
+                        // increments TrailNumSavedMetadata, so a free-edition batch stops partway once the
                         // count reaches FreeSongLimit; for example, with a limit of 10 and 8
                         // already used, only the first 2 selected songs are saved.
                         int remainingSongs = FreeSongLimit - preferences.TrailNumSavedMetadata;

@@ -145,8 +145,8 @@ namespace Neat
             int daysLeft;
             if (!isFullVersion)
             {
-                // For example, 21 minus 25 days used gives -4, which shows the buy dialog and
-                // stops here.
+                // For example, a page size of 50 with 50 albums already saved gives 0, which
+                // shows the buy dialog and stops here.
                 daysLeft = pageSize - preferences.TrailNumSavedArtwork;
                 if (daysLeft <= 0)
                 {

@@ -635,8 +635,8 @@ namespace Neat
             try
             {
             
-            // Empty fields are skipped, so an edit can never clear a title, artist, album or
-            // genre. Each field is only written when it differs, which avoids a COM write for
+            // Empty fields are skipped, so an edit can never clear a title, artist, album, album
+            // artist or genre. Each field is only written when it differs, which avoids a COM write for
             // unchanged values.
             if (!string.IsNullOrEmpty(currentmetadata.Title))
             {

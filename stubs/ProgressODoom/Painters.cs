@@ -24,38 +24,21 @@ namespace ProgressODoom
         void PaintBorder(Graphics g, Rectangle box);
     }
 
-    /// <summary>A background shading from Color1 at the top to Color2 at the bottom.</summary>
+    /// <summary>A background shading from white at the top to light grey at the bottom.</summary>
     public class GradientBackgroundPainter : IBackgroundPainter
     {
-        public GradientBackgroundPainter()
-        {
-            Color1 = Color.White;
-            Color2 = Color.Gainsboro;
-        }
-
-        public Color Color1 { get; set; }
-
-        public Color Color2 { get; set; }
-
         public void PaintBackground(Graphics g, Rectangle box)
         {
             if (box.Width <= 0 || box.Height <= 0)
                 return;
-            using (Brush brush = new LinearGradientBrush(box, Color1, Color2, LinearGradientMode.Vertical))
+            using (Brush brush = new LinearGradientBrush(box, Color.White, Color.Gainsboro, LinearGradientMode.Vertical))
                 g.FillRectangle(brush, box);
         }
     }
 
-    /// <summary>A one-pixel frame in Color.</summary>
+    /// <summary>A one-pixel dark grey frame.</summary>
     public class PlainBorderPainter : IBorderPainter
     {
-        public PlainBorderPainter()
-        {
-            Color = Color.DimGray;
-        }
-
-        public Color Color { get; set; }
-
         public int BorderWidth
         {
             get { return 1; }
@@ -63,44 +46,27 @@ namespace ProgressODoom
 
         public void PaintBorder(Graphics g, Rectangle box)
         {
-            using (Pen pen = new Pen(Color))
+            using (Pen pen = new Pen(Color.DimGray))
                 g.DrawRectangle(pen, box.X, box.Y, box.Width - 1, box.Height - 1);
         }
     }
 
-    /// <summary>The done part filled with Color.</summary>
+    /// <summary>The done part filled in green.</summary>
     public class PlainProgressPainter : IProgressPainter
     {
-        public PlainProgressPainter()
-        {
-            Color = Color.YellowGreen;
-        }
-
-        public Color Color { get; set; }
-
         public void PaintProgress(Graphics g, Rectangle box)
         {
-            using (Brush brush = new SolidBrush(Color))
+            using (Brush brush = new SolidBrush(Color.YellowGreen))
                 g.FillRectangle(brush, box);
         }
     }
 
-    /// <summary>The done part in BaseColor with diagonal stripes in StripeColor.</summary>
+    /// <summary>The done part in blue with light blue diagonal stripes.</summary>
     public class StripedProgressPainter : IProgressPainter
     {
-        public StripedProgressPainter()
-        {
-            BaseColor = Color.SteelBlue;
-            StripeColor = Color.LightSteelBlue;
-        }
-
-        public Color BaseColor { get; set; }
-
-        public Color StripeColor { get; set; }
-
         public void PaintProgress(Graphics g, Rectangle box)
         {
-            using (Brush brush = new HatchBrush(HatchStyle.WideUpwardDiagonal, StripeColor, BaseColor))
+            using (Brush brush = new HatchBrush(HatchStyle.WideUpwardDiagonal, Color.LightSteelBlue, Color.SteelBlue))
                 g.FillRectangle(brush, box);
         }
     }

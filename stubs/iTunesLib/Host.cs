@@ -23,10 +23,7 @@ namespace iTunesLib
         internal readonly string ArtworkFolder;
         internal readonly List<Track> Tracks = new List<Track>();
         internal Track Current;
-        internal ITPlayerState State = ITPlayerState.ITPlayerStateStopped;
         internal bool Minimized;
-        internal _IiTunesEvents_OnPlayerPlayEventEventHandler PlayHandlers;
-        internal _IiTunesEvents_OnPlayerStopEventEventHandler StopHandlers;
         private readonly XmlDocument doc = new XmlDocument();
         private readonly Timer saveTimer;
         private bool dirty;
@@ -187,28 +184,15 @@ namespace iTunesLib
         internal void Play(Track track)
         {
             lock (Sync)
-            {
                 Current = track;
-                State = ITPlayerState.ITPlayerStatePlaying;
-            }
-            _IiTunesEvents_OnPlayerPlayEventEventHandler handlers = PlayHandlers;
-            if (handlers != null)
-                handlers(track);
         }
 
+        /// <summary>Playing stops; the current track is kept only when not forgotten.</summary>
         internal void Stop(bool forget)
         {
-            Track track;
             lock (Sync)
-            {
-                track = Current;
-                State = ITPlayerState.ITPlayerStateStopped;
                 if (forget)
                     Current = null;
-            }
-            _IiTunesEvents_OnPlayerStopEventEventHandler handlers = StopHandlers;
-            if (handlers != null && track != null)
-                handlers(track);
         }
     }
 }

@@ -1,17 +1,11 @@
-// Stand-in for the iTunes COM type library (iTunesLib): the interfaces, enums and the event
-// delegate of the host program, with only the members Neat and its library loader call.
+// Stand-in for the iTunes COM type library (iTunesLib): the interfaces and the enum of the host
+// program, with only the members Neat and its library loader call.
 using System;
 using System.Collections;
 
 namespace iTunesLib
 {
-    public enum ITTrackKind { ITTrackKindUnknown = 0, ITTrackKindFile = 1, ITTrackKindURL = 3 }
-
-    public enum ITPlayerState { ITPlayerStateStopped = 0, ITPlayerStatePlaying = 1 }
-
-    public delegate void _IiTunesEvents_OnPlayerPlayEventEventHandler(object iTrack);
-
-    public delegate void _IiTunesEvents_OnPlayerStopEventEventHandler(object iTrack);
+    public enum ITTrackKind { ITTrackKindFile = 1, ITTrackKindURL = 3 }
 
     public interface IiTunes
     {
@@ -21,7 +15,6 @@ namespace iTunesLib
         IITLibraryPlaylist LibraryPlaylist { get; }
         /// <summary>Null unless a track was played and not stopped since.</summary>
         IITTrack CurrentTrack { get; }
-        ITPlayerState PlayerState { get; }
         object GetITObjectByID(int sourceID, int playlistID, int trackID, int databaseID);
         int get_ITObjectPersistentIDHigh(object iObject);
         int get_ITObjectPersistentIDLow(object iObject);
@@ -64,13 +57,11 @@ namespace iTunesLib
         string Artist { get; set; }
         string AlbumArtist { get; set; }
         string Album { get; set; }
-        string Composer { get; set; }
+        string Composer { get; }
         string Genre { get; set; }
         int Year { get; set; }
         int TrackNumber { get; set; }
         int TrackCount { get; set; }
-        int DiscNumber { get; set; }
-        int DiscCount { get; set; }
         ITTrackKind Kind { get; }
         string KindAsString { get; }
         DateTime DateAdded { get; }

@@ -32,13 +32,11 @@ namespace iTunesLib
         public string Artist { get => Str("Artist"); set => SetStr("Artist", value); }
         public string AlbumArtist { get => Str("Album Artist"); set => SetStr("Album Artist", value); }
         public string Album { get => Str("Album"); set => SetStr("Album", value); }
-        public string Composer { get => Str("Composer"); set => SetStr("Composer", value); }
+        public string Composer => Str("Composer");
         public string Genre { get => Str("Genre"); set => SetStr("Genre", value); }
         public int Year { get => Int("Year"); set => SetInt("Year", value); }
         public int TrackNumber { get => Int("Track Number"); set => SetInt("Track Number", value); }
         public int TrackCount { get => Int("Track Count"); set => SetInt("Track Count", value); }
-        public int DiscNumber { get => Int("Disc Number"); set => SetInt("Disc Number", value); }
-        public int DiscCount { get => Int("Disc Count"); set => SetInt("Disc Count", value); }
         public virtual ITTrackKind Kind => ITTrackKind.ITTrackKindURL;
         public string KindAsString => Str("Kind");
 

@@ -19,7 +19,6 @@ namespace iTunesLib
         public string LibraryXMLPath => host.LibraryPath;
         public IITLibraryPlaylist LibraryPlaylist => new Playlist(host);
         public IITTrack CurrentTrack { get { lock (Host.Sync) return host.Current; } }
-        public ITPlayerState PlayerState { get { lock (Host.Sync) return host.State; } }
 
         public object GetITObjectByID(int sourceID, int playlistID, int trackID, int databaseID)
         {
@@ -49,18 +48,6 @@ namespace iTunesLib
 
         /// <summary>Stops playing but keeps the current track.</summary>
         public void Pause() => host.Stop(false);
-
-        public event _IiTunesEvents_OnPlayerPlayEventEventHandler OnPlayerPlayEvent
-        {
-            add { lock (Host.Sync) host.PlayHandlers += value; }
-            remove { lock (Host.Sync) host.PlayHandlers -= value; }
-        }
-
-        public event _IiTunesEvents_OnPlayerStopEventEventHandler OnPlayerStopEvent
-        {
-            add { lock (Host.Sync) host.StopHandlers += value; }
-            remove { lock (Host.Sync) host.StopHandlers -= value; }
-        }
 
         private sealed class Window : IITBrowserWindow
         {

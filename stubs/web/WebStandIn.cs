@@ -77,7 +77,8 @@ namespace WebStandIn
 
         private static int Route(string method, Uri url, out string type, out byte[] content)
         {
-            // The licence server's address is a hidden string, so every POST is taken for it.
+            // Only the licence server (ClientLicense's address on the vendor's site) is posted to;
+            // every activation is refused.
             if (method == "POST") return VendorSite.Refuse(out type, out content);
             if (AmazonSearch.Serves(url)) return AmazonSearch.Answer(url, out type, out content);
             if (VendorSite.Serves(url)) return VendorSite.Answer(url, out type, out content);

@@ -90,7 +90,7 @@ public class ArtworkTests
     }
 
     [Fact]
-    public void AlbumWithNoMatchEndsNotFound()
+    public void AlbumWithNoMatchingCoverFinishesWithNoneSaved()
     {
         List<string> saved = new List<string>();
         string log;

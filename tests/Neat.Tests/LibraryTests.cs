@@ -102,20 +102,15 @@ public class LibraryTests
     static string[] Result(string name) { return (string[])Loaded.GetData(name); }
 
     [Fact]
-    public void SongsAreReadWithTheirPersistentIds()
+    public void SongsAreReadWithTheirPersistentIdsAndAnIgnoredKindIsSkipped()
     {
+        // "Liner Notes", a PDF document, is not among them.
         Assert.Equal(new[]
         {
             "Dry Lake|Salt Flats|0B0E5A1100000001", "White Road|Salt Flats|0B0E5A1100000002", "Oars|Paper Boats|0B0E5A1100000003",
             "Drift|Paper Boats|0B0E5A1100000004", "Last Stop|Night Bus|0B0E5A1100000006",
         }, Result("songs"));
         Assert.True((int)Loaded.GetData("progress") >= 1);
-    }
-
-    [Fact]
-    public void IgnoredKindIsSkipped()
-    {
-        Assert.DoesNotContain(Result("songs"), s => s.StartsWith("Liner Notes"));
     }
 
     [Fact]

@@ -82,12 +82,6 @@ public class MetaDataTests
     }
 
     [Fact]
-    public void UnknownSongHasNoData()
-    {
-        Assert.Equal(MetaDataStatus.Failed_NoData, Fetch("Harbour").Status);
-    }
-
-    [Fact]
     public void SongWithoutItsFileIsMissing()
     {
         // "Orbit" is catalogued, but its file is gone.

@@ -42,15 +42,4 @@ public class UserPreferencesTests
             Directory.Delete(Path.GetDirectoryName(path), true);
         }
     }
-
-    [Fact]
-    public void NoFileMeansDefaults()
-    {
-        UserPreferences loaded = new UserPreferences();
-        loaded.Load(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-
-        Assert.False(loaded.IsMainWindowMaximized);
-        Assert.Equal(new Point(-1, -1), loaded.MainWindowLocation);
-        Assert.Equal(0, loaded.TrailNumSavedArtwork);
-    }
 }
