@@ -46,9 +46,9 @@ namespace Neat
                 foreach (Song current in selectedSongs) {
                     if (!isFullVersion) {
                         // The limit is checked again for each song because every accepted save
-                        // increments TrailNumSavedMetadata, so a free-edition batch stops partway once the
-                        // count reaches FreeSongLimit; for example, with a limit of 10 and 8
-                        // already used, only the first 2 selected songs are saved.
+                        // increments TrailNumSavedMetadata, so a free-edition batch stops partway
+                        // once the count reaches FreeSongLimit; for example, with a limit of 10
+                        // and 8 already used, only the first 2 selected songs are saved.
                         int remainingSongs = FreeSongLimit - preferences.TrailNumSavedMetadata;
                         if (remainingSongs <= 0) {
                             break;

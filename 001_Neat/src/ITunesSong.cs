@@ -636,8 +636,8 @@ namespace Neat
             {
             
             // Empty fields are skipped, so an edit can never clear a title, artist, album, album
-            // artist or genre. Each field is only written when it differs, which avoids a COM write for
-            // unchanged values.
+            // artist or genre. Each field is only written when it differs, which avoids a COM
+            // write for unchanged values.
             if (!string.IsNullOrEmpty(currentmetadata.Title))
             {
                 if (curtrack.Name != currentmetadata.Title)
