@@ -57,7 +57,7 @@ namespace Neat
         private void OnBuyClicked(object sender, EventArgs e)
         {
             closeNeat = false;
-            FormMain.AsyncOpenURL(StringTable.ReadString(10896), this);
+            FormMain.AsyncOpenURL(StringTable.ReadString(10896), Owner);
             DialogResult = DialogResult.Cancel;
         }
     }
