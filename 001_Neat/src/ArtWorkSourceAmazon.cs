@@ -609,14 +609,14 @@ namespace Neat
         {
             string URL1 = @"http://www.amazon.co.uk/s/ref=sr_nr_k_0_p_lu_g2/277-5537594-2415045?__mk_en_GB=%C3%85M%C3%85%C5%BD%C3%95%C3%91&amp;sprefix=falling+in&amp;field-keywords=<arg1>";
             string URL2 = @"http://www.amazon.co.uk/s/ref=sr_nr_k_0_p_lu_g2/277-5537594-2415045?__mk_en_GB=%C3%85M%C3%85%C5%BD%C3%95%C3%91&amp;sprefix=falling+<arg1>&amp;field-keywords=<arg2>";
-            string query = URL1 + querypart2;
+            string query = URL1.Replace("<arg1>", querypart2);
             // If the first request fails, the second URL form is tried once after a short pause. A
             // second failure returns null.
             string clob = MakeWebRequest(query);
             if (clob == null)
             {
                 System.Threading.Thread.Sleep(200);
-                query = URL2 + querypart2;
+                query = URL2.Replace("<arg2>", querypart2);
                 clob = MakeWebRequest(query);
                 if (clob == null) return null;
             }

@@ -98,7 +98,7 @@ public class ArtworkTests
             { "Corvid Lane - Harbour Lights", new Size(300, 240) } }, saved, out log);
         Assert.Equal(ArtworkStatus.Finished_Done, status);
         Assert.Empty(saved);
-        Assert.Contains("artist=pale+fern+salt+meadow -> 200", log);
+        Assert.Contains("field-keywords=artist=pale+fern+salt+meadow -> 200", log);
     }
 
     static readonly string Samples = FindSamples();
