@@ -339,6 +339,10 @@ namespace Neat
                 {
                     continue;
                 }
+                if (!fileInfo.Name.StartsWith(album.artist + "_", StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
                 // Splitting the full path on '_' and '.' makes the fourth-from-last part the
                 // source segment of a saved name. For "Artist_LastFM_1_3.jpg" the parts end in
                 // "LastFM","1","3","jpg", so files from that source are kept and every other match
@@ -436,7 +440,7 @@ namespace Neat
                 }
                 catch (Exception ex)
                 {
-                    // do nothing
+                    newFile = null;
                 }
 
                 if (newFile != null)

@@ -101,6 +101,17 @@ public class ArtworkTests
         Assert.Contains("field-keywords=artist=pale+fern+salt+meadow -> 200", log);
     }
 
+    [Fact]
+    public void AFetchPurgesOnlyTheOldCoversOfItsOwnArtist()
+    {
+        // An artist name with a wildcard must not reach the covers another artist saved.
+        string other = Path.Combine(Path.GetTempPath(), "Corvid Lane_Amazon_1_1.jpg");
+        SaveImage(other, 10, 10);
+        string log;
+        Fetch(new Album("Salt Meadow", "Corvid*", ""), new Dictionary<string, Size>(), new List<string>(), out log);
+        Assert.True(File.Exists(other));
+    }
+
     static readonly string Samples = FindSamples();
 
     static string FindSamples([CallerFilePath] string source = "")
