@@ -30,8 +30,8 @@ namespace Neat
             {
                 // The whole teardown is posted to the UI thread instead of run inline, so
                 // base.Dispose and the view cleanup happen after this call returns; if the handle
-                // is already gone BeginInvoke throws and the catch below swallows it, leaving
-                // base.Dispose uncalled.
+                // is already gone BeginInvoke throws and the catch below runs the same teardown
+                // inline instead.
                 this.BeginInvoke(disposeInvoker ?? (disposeInvoker = delegate {
                     // The image list view throws if it is still busy while the form goes away, so empty it first.
                     if (metaDataFetchManager != null)
@@ -55,6 +55,8 @@ namespace Neat
             }
             catch (Exception)
             {                // Added this to prevent rare error condition encountered at unknown scenarios at closing.
+                if (disposeInvoker != null)
+                    disposeInvoker();
             }
 		}
 
