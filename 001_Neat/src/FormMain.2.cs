@@ -92,7 +92,7 @@ namespace Neat
 			library.SongFileCheckCompleteAsync += new EventHandler<EventArgs>(RefreshStatusAsync);
 			library.SortByDateAdded();
 			fetchButton.Enabled = library.HasSongs;
-			exportMenuItem.Enabled = !library.HasSongs; 
+			exportMenuItem.Enabled = library.HasSongs; 
 			UpdateItemCounts();
 		}
 
