@@ -248,7 +248,7 @@ namespace Neat
             songListView2.DeselectAll();
             // This reads IsBusy right after CancelAsync, so the button may still reflect the fetch
             // that is being cancelled.
-            fetchButton.Enabled = metaDataFetchManager.IsBusy;
+            fetchButton.Enabled = !metaDataFetchManager.IsBusy;
             exportMenuItem.Enabled = !library.IsLoading;
             UpdateFetchStatus();
             StatusToolTip.Hide(mainTabControl.TabPages[1]);
