@@ -176,7 +176,9 @@ namespace Neat
                             try
                             {
                                 var thestream = File.Open(thumb, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
-                                Image newthumb = Image.FromStream(thestream);
+                                Image loadedthumb = Image.FromStream(thestream);
+                                Image newthumb = new Bitmap(loadedthumb);
+                                loadedthumb.Dispose();
                                 thestream.Close();
                                 return newthumb;
                             }
