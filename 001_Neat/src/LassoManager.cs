@@ -66,8 +66,8 @@ namespace Neat
         }
 
         /// <summary>
-        /// Only the developer workstation keeps its CPU id; every other machine gets a fresh random
-        /// identity on each call, so the stored value changes on every start.
+        /// Only the developer workstation keeps its CPU id; every other machine reuses its stored
+        /// identity, and gets a fresh random one only when none is stored yet.
         /// </summary>
         private string GetDeviceAsciiToConvert()
         {
@@ -76,6 +76,9 @@ namespace Neat
             if (String.Equals(asciiID, DEVELOPER_WORKSTATION))return asciiID;
             else
             {
+                string storedID = LassoManager.getConfigVariableDeviceID();
+                if (!String.IsNullOrEmpty(storedID)) return storedID;
+
                 // NewGuid practically never returns Guid.Empty, so the MAC and NIC fallbacks below
                 // are rarely reached.
                 Guid deviceGuid = Guid.NewGuid();
