@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Wraps a GDI font handle. Handles marked shared are never deleted by this class, and clones
-	/// always share the source handle and its shared flag.
+	/// of an owned handle own a copy of it where one can be made.
 	/// </summary>
 	internal sealed class AG : IDisposable, ICloneable
 	{
@@ -19,13 +19,29 @@ namespace A
 		}
 
 		/// <summary>
-		/// The clone has the same owned or shared status as its source, so disposing one leaves the
-		/// other with a handle that is no longer valid.
+		/// A clone of a shared handle shares it; a clone of an owned handle owns a new copy, or
+		/// shares the source handle if no copy can be made.
 		/// </summary>
 		private AG(AG source)
 		{
 			this.handle = source.handle;
-			this.shared = source.shared;
+			this.shared = true;
+			if (!source.shared && source.handle != IntPtr.Zero)
+			{
+				try
+				{
+					using (Font font = Font.FromHfont(source.handle))
+					{
+						this.handle = font.ToHfont();
+						this.shared = false;
+					}
+				}
+				catch
+				{
+					this.handle = source.handle;
+					this.shared = true;
+				}
+			}
 		}
 
 		public AG(IntPtr handle)
