@@ -579,6 +579,9 @@ namespace A
 				font = null;
 			}
 
+			editHandle = System.IntPtr.Zero;
+			listBoxHandle = System.IntPtr.Zero;
+
 			QL (true);
 
 			if (combo.DropDownStyle == ComboBoxStyle.Simple) 
