@@ -270,8 +270,9 @@ namespace A
 
             this.focused = true;
 
-            // With the focus cue hidden, only a repaint call is needed here. In WmKillFocus, AL
-            // also runs first.
+            // As in WmKillFocus, AL runs first.
+            this.AL();
+
             if (this.hideFocus)
             {
                 this.BL();
