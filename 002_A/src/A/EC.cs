@@ -211,6 +211,10 @@ namespace A
                 // Not found by exact type, so try the full type name among the known and
                 // registered third-party types, whose table ignores case.
                 obj = EC._hThirdPartyControls[controlType.FullName];
+                if (obj != null && EC._hAdaptersConfigurations != null && EC._hAdaptersConfigurations.ContainsKey(controlType.FullName))
+                {
+                    return null;
+                }
                 if (obj == null)
                 {
                     // Walk up the base types so that a subclass of a standard control, such as a
