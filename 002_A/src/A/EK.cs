@@ -830,7 +830,7 @@ namespace A
 				ND.X(global::A.BD.CB, false);
 				ND.X(global::A.BD.BB, false);
 				ND.X(global::A.BD.Q, false);
-				ND.Q(true);
+				ND.Q(false);
 				ND.R(SL.K.F, false);
 			}
 		}
