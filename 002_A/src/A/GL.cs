@@ -19,6 +19,10 @@ namespace A {
 
     protected override void KJ(ref XB.VB m) {
       switch(m.gz) {
+        case 0x14:
+          OnEraseBackground(ref m);
+          break;
+
         case 0x46:
           OnWindowPosChanging(ref m);
           break;
