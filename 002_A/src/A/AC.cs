@@ -336,10 +336,10 @@ namespace A
             {
                 MB.s trackEvent = new MB.s();
 
-                // This is the TRACKMOUSEEVENT structure size (16), with TME_LEAVE (2), so that
+                // This is the TRACKMOUSEEVENT structure size, with TME_LEAVE (2), so that
                 // WM_MOUSELEAVE (675) arrives. Tracking is requested once per hover and reset on
                 // leave.
-                trackEvent.A = 16u;
+                trackEvent.A = (uint)Marshal.SizeOf(typeof(MB.s));
                 trackEvent.ei = msg.A;
                 trackEvent.B = 2u;
                 trackEvent.C = 0;

@@ -249,11 +249,11 @@ namespace A {
 				}
 				AL();
 			}
-			// Leave tracking is one-shot, so it is asked for again after each leave; 16 is the
-			// structure size and 2 is TME_LEAVE.
+			// Leave tracking is one-shot, so it is asked for again after each leave; the
+			// structure size is measured at run time and 2 is TME_LEAVE.
 			if (!this.trackingMouse) {
 				MB.s tme = new MB.s();
-				tme.A = 16;
+				tme.A = (uint)Marshal.SizeOf(typeof(MB.s));
 				tme.ei = m.A;
 				tme.B = 2;
 				tme.C = 0;

@@ -262,7 +262,7 @@ namespace A
 			if ( !isTrackingMouse )
             {
 				MB.s tme = default(MB.s);
-				tme.A = 16u;
+				tme.A = (uint)Marshal.SizeOf(typeof(MB.s));
 				tme.ei = message.A;
 				tme.B = 2u;
 				tme.C = 0u;

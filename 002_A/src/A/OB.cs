@@ -279,7 +279,7 @@ namespace A
 		protected void PL(uint flags)
 		{
 			MB.s tracking = default(MB.s);
-			tracking.A = 16u;
+			tracking.A = (uint)Marshal.SizeOf(typeof(MB.s));
 			tracking.ei = this.IJ;
 			tracking.B = flags;
 			tracking.C = 0u;

@@ -364,7 +364,7 @@ namespace A
 			{
 				this.LK(point, this.mouseButtons, hitTest);
 				MB.s tracking = default(MB.s);
-				tracking.A = 16u;
+				tracking.A = (uint)Marshal.SizeOf(typeof(MB.s));
 				tracking.ei = message.A;
 				tracking.B = 18u;
 				tracking.C = 0u;

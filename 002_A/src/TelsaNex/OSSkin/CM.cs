@@ -213,7 +213,7 @@ namespace TelsaNex.OSSkin
                 {
                     MB.s trackEvent = new MB.s()
                     {
-                        A = 16,
+                        A = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(MB.s)),
                         ei = m.A,
                         B = 2,
                         C = 0

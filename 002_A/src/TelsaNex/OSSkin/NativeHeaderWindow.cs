@@ -166,7 +166,7 @@ namespace TelsaNex.OSSkin {
             if(!this.isTrackingMouse) {
                 MB.s ev;
                 ev = new MB.s();
-                ev.A = 16u;
+                ev.A = (uint)Marshal.SizeOf(typeof(MB.s));
                 ev.ei = m.A;
                 ev.B = TME_LEAVE;
                 ev.C = 0u;
