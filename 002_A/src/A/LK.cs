@@ -199,7 +199,7 @@ namespace A {
             for (int count = this.GetButtonCount(), i = 0; i < count; i++) {
                 if ((this.GetButtonInfo(i).er & 1) != 0) {
                     if (rectArray == null) {
-                        rectArray = new RD[MaxButtons];
+                        rectArray = new RD[count];
                     }
                     rectArray[index] = this.GetItemRect(i);
                     index++;
@@ -293,6 +293,9 @@ namespace A {
         }
 
         private MB.W GetButtonInfo(int index) {
+            if (index >= this.buttonInfoCache.Length) {
+                System.Array.Resize(ref this.buttonInfoCache, Math.Max(index + 1, this.buttonInfoCache.Length * 2));
+            }
             if (this.buttonInfoCache[index].et == IntPtr.Zero) {
                 MB.W info;
                 info = new MB.W();
