@@ -236,7 +236,7 @@ namespace A
 			if(!tracking)
 			{
 				MB.s track = default(MB.s);
-				track.A = 16;
+				track.A = (uint)Marshal.SizeOf(typeof(MB.s));
 				track.ei = message.A;
 				track.B = 2;
 				track.C = 0;
