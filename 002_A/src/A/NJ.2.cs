@@ -631,7 +631,7 @@ namespace A
 			int  imageIndex = button.ImageIndex;
 			// When there is no numeric index, the image is looked up by key. IndexOfKey returns -1
 			// when the key is absent, and then no image is drawn.
-			if ( imageIndex == -1 && button.ImageKey != string.Empty )
+			if ( imageIndex == -1 && button.ImageKey != string.Empty && toolBar.ImageList != null )
 			{
 				imageIndex = toolBar.ImageList.Images.IndexOfKey( button.ImageKey );
 			}
