@@ -124,12 +124,17 @@ namespace A
 		private IntPtr handle;				// the pen handle
 		private OC penColor;			// the solid color
 		private bool released;					// true if the resources were released
+		private EF sourceImage;					// the image the pen was built from, if any
 
 		// the copy constructor
 		private WD(WD other)
 		{
 			penColor = other.penColor;
-			handle = SE.G(penColor.Z);
+			sourceImage = other.sourceImage;
+			if(sourceImage != null)
+				handle = SE.F(sourceImage.FB);
+			else
+				handle = SE.G(penColor.Z);
 		}
 
 		public WD(OC solid)
@@ -153,6 +158,7 @@ namespace A
 		public WD(EF image)
 		{
 			penColor = OC.N;
+			sourceImage = image;
 			handle = SE.F(image.FB);
 		}
 
