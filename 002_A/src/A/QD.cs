@@ -224,6 +224,10 @@ private void OnCellPainting(object sender,DataGridViewCellPaintingEventArgs e) {
           e.Handled=true;
           hdc=IntPtr.Zero;
         }
+        else {
+          e.Graphics.ReleaseHdc(hdc);
+          hdc=IntPtr.Zero;
+        }
       }
     }
     catch {
