@@ -132,7 +132,7 @@ namespace A
 				else if(backColor.FB)
 				{
 					MB.P(hdc, ((GC)scheme).JB(backColor.GB).Z);
-					message.Result = scheme.YD.H;
+					message.Result = ((GC)scheme).KB(backColor.GB).H;
 				}
 				else
 				{
