@@ -212,7 +212,7 @@ namespace A {
                 case 0: case 1: case 2:
                     // Maximize, minimize and restore reapply the current frame region, or clear it
                     // when there is none.
-                    if (frameRegion != IntPtr.Zero) MB.A(IJ, frameRegion, true); else MB.A(IJ, IntPtr.Zero, true);
+                    if (frameRegion != IntPtr.Zero) { IntPtr copy = MB.L(0, 0, 0, 0); MB.K(copy, frameRegion, IntPtr.Zero, 5); MB.A(IJ, copy, true); } else MB.A(IJ, IntPtr.Zero, true);
                     break;
             }
             JL(ref msg);
@@ -308,7 +308,7 @@ namespace A {
         /// <summary>
         /// The frame region is rebuilt every time the client area is computed.
         /// </summary>
-        protected override void CK(RD bounds, ref RD client) { base.CK(bounds, ref client); frameRegion=CreateFrameRegion(bounds); }
+        protected override void CK(RD bounds, ref RD client) { base.CK(bounds, ref client); if(frameRegion!=IntPtr.Zero) MB.S(frameRegion); frameRegion=CreateFrameRegion(bounds); }
         /// <summary>
         /// Without the sizing style, every border hit code from 10 to 17 becomes 18, so the border
         /// cannot start a resize.
@@ -484,12 +484,12 @@ namespace A {
                         // Left and right parts are scanned column by column, each column walking
                         // down one row stride (width*4 bytes) per pixel, and the scan stops at the
                         // first column with no key-coloured pixel.
-                        for(int y=top;y<bottom;y++){int end=y;while((Marshal.ReadInt32(new IntPtr(address+x*4))&16777215)==key&&end<bottom){end++;address+=width*4;}
+                        for(int y=top;y<bottom;y++){int end=y;address=buffer.HC.ToInt64()+(long)y*width*4;while((Marshal.ReadInt32(new IntPtr(address+x*4))&16777215)==key&&end<bottom){end++;address+=width*4;}
                             if(end!=y){MB.Q(strip,x,y,x+1,end);MB.K(region,region,strip,4);y=end;found=true;}}if(!found)break;}
                     break;
                 case KG.H:
                     for(int x=right-1;x>=left;x--){address=buffer.HC.ToInt64()+top*width*4;found=false;
-                        for(int y=top;y<bottom;y++){int end=y;while((Marshal.ReadInt32(new IntPtr(address+x*4))&16777215)==key&&end<bottom){end++;address+=width*4;}
+                        for(int y=top;y<bottom;y++){int end=y;address=buffer.HC.ToInt64()+(long)y*width*4;while((Marshal.ReadInt32(new IntPtr(address+x*4))&16777215)==key&&end<bottom){end++;address+=width*4;}
                             if(end!=y){MB.Q(strip,x,y,x+1,end);MB.K(region,region,strip,4);y=end;found=true;}}if(!found)break;}
                     break;
             }
