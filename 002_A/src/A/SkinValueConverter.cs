@@ -193,7 +193,8 @@ namespace A
         #region IMAGE
         public static Image ParseImage(string value)
         {
-            using (MemoryStream stream = new MemoryStream(ParseBytes(value)))
+            // The stream stays open for the lifetime of the image, as GDI+ reads from it later.
+            MemoryStream stream = new MemoryStream(ParseBytes(value));
             {
                 // The two false arguments turn off the embedded colour profile and image data
                 // validation while loading.
