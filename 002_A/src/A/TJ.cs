@@ -116,7 +116,7 @@ namespace A
       {
         horizontalBar.IE = arrows == 0u;
       }
-      else if (bar == 1 || bar == 3)
+      if (bar == 1 || bar == 3)
       {
         verticalBar.IE = arrows == 0u;
       }
