@@ -130,6 +130,10 @@ namespace A
 				{
 					richTextBox.ForeColor = ((GC)skin).JB(foreColor.GB).V();
 				}
+				else
+				{
+					richTextBox.ForeColor = originalForeColor;
+				}
 				if (backColor.GB == KnownColor.Window)
 				{
 					// The background is sent to the control as a message rather than set through
