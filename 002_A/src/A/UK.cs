@@ -52,6 +52,9 @@ namespace A {
         }
 
         public override string ToString() {
+            if (this.name.Length == 0) {
+                return string.Empty;
+            }
             if (string.Compare(this.name, this.scheme, true) == 0) {
                 return string.Format("{0}{1}", char.ToUpperInvariant(this.name[0]), this.name.Substring(1));
             }
