@@ -299,7 +299,7 @@ namespace A
 		{
 			if (!disposing)
 			{
-				if (this.handle != IntPtr.Zero && MB.rh(this.handle))
+				if (this.subclassed && this.handle != IntPtr.Zero && MB.rh(this.handle))
 				{
 					TJ.G(this.handle, -4, this.originalWindowProcedure);
 					return;
