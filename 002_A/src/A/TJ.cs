@@ -632,6 +632,7 @@ namespace A
     {
       base.PJ(handle);
       B info = default(B);
+      info.A = (uint)Marshal.SizeOf(typeof(B));
       ND.U(this);
       isRegistered = false;
       if (!AM)

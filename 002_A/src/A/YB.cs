@@ -477,6 +477,7 @@ namespace A
 		{
 			base.PJ(window);
 			B info = default(B);
+			info.A = (uint)Marshal.SizeOf(typeof(B));
 			ND.U(this);
 			this.initialized = false;
 			if (this.verticalBar.HE)
