@@ -466,13 +466,13 @@ namespace A
 			{
 				if (this._menuBounds.M(point))
 				{
-					// These slots are tested without checking a flag, so slots that were never set
-					// keep their default value.
-					if (_areas[MdiMinimizeIndex].M(point))
+					// These slots are tested only when MDI buttons are shown, so slots left from an
+					// earlier layout are ignored.
+					if (this._hasMdiButtons && _areas[MdiMinimizeIndex].M(point))
 						return HTMDIMINIMIZE;
-					if (_areas[MdiRestoreIndex].M(point))
+					if (this._hasMdiButtons && _areas[MdiRestoreIndex].M(point))
 						return HTMDIRESTORE;
-					if (_areas[MdiCloseIndex].M(point))
+					if (this._hasMdiButtons && _areas[MdiCloseIndex].M(point))
 						return HTMDICLOSE;
 					return HTMENU;
 				}
