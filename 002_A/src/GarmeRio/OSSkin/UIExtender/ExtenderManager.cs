@@ -175,13 +175,13 @@ namespace GarmeRio.OSSkin.UIExtender
         /// </summary>
         public void UnprocessControl(Control control, bool recursive)
         {
-            // A control that is not in the list is left untouched, including its event handlers.
-            // Its children are still visited.
+            // A control that is not in the list keeps its look, but its event handlers are
+            // removed. Its children are still visited.
+            control.ControlAdded -= controlAdded;
+            control.Disposed -= disposed;
             SkinForBaseClass extender = this.controlList[control] as SkinForBaseClass;
             if (extender != null)
             {
-                control.ControlAdded -= controlAdded;
-                control.Disposed -= disposed;
 
                 if (extender is IADPlusSkinable)
                 {
@@ -332,6 +332,11 @@ namespace GarmeRio.OSSkin.UIExtender
 
         private void ControlAddedHandler(Object sender, ControlEventArgs args)
         {
+            if (isDisposed)
+            {
+                return;
+            }
+
             // A control added at runtime is skinned together with all of its children.
             ProcessControl(args.Control, true);
         }
@@ -347,6 +352,11 @@ namespace GarmeRio.OSSkin.UIExtender
 
             control.Disposed -= disposed;
             control.ControlAdded -= controlAdded;
+
+            if (isDisposed)
+            {
+                return;
+            }
 
             // The handler is told to release its skin before the list entry is removed and
             // disposed.
