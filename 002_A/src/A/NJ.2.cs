@@ -116,8 +116,12 @@ namespace A
 
         private void OnNcCalcSize( ref XB.VB message )
         {
-	    	MB.o  calcSize;
-			calcSize = (MB.o)Marshal.PtrToStructure( message.B, typeof( MB.o ) );
+	    	MB.o  calcSize = default( MB.o );
+			// With wParam zero lParam holds only the first rectangle.
+			if ( message.C != IntPtr.Zero )
+				calcSize = (MB.o)Marshal.PtrToStructure( message.B, typeof( MB.o ) );
+			else
+				calcSize.A = (MB.g)Marshal.PtrToStructure( message.B, typeof( MB.g ) );
 			// Inside a DateTimePicker the field is left as it is. Elsewhere it grows by 2 before
 			// the layout is sized from it; for example, a value of 10 becomes 12.
 			if ( !isInDateTimePicker )
@@ -128,7 +132,10 @@ namespace A
 			layout.DD( new RD( calcSize.A.C, calcSize.A.D ) );
 			// The changed structure is written back before the default handling runs, so that
 			// handling sees the adjusted value.
-			Marshal.StructureToPtr( calcSize, message.B, false );
+			if ( message.C != IntPtr.Zero )
+				Marshal.StructureToPtr( calcSize, message.B, false );
+			else
+				Marshal.StructureToPtr( calcSize.A, message.B, false );
 			base.KJ( ref message );
         }
 

@@ -118,7 +118,11 @@ namespace A
 				return;
 			}
 			MB.o calcSize = default(MB.o);
-			calcSize = (MB.o)Marshal.PtrToStructure(m.LParam, typeof(MB.o));
+			// With wParam zero lParam holds only the first rectangle.
+			if (m.WParam != IntPtr.Zero)
+				calcSize = (MB.o)Marshal.PtrToStructure(m.LParam, typeof(MB.o));
+			else
+				calcSize.A = (MB.g)Marshal.PtrToStructure(m.LParam, typeof(MB.g));
 			RD clientRect = TJ.M(calcSize.A);
 			if (this.splitter.BorderStyle == BorderStyle.FixedSingle)
 			{
@@ -130,9 +134,12 @@ namespace A
 				clientRect.Q(SystemInformation.Border3DSize.Width);
 			}
 			calcSize.A = TJ.N(clientRect);
-			Marshal.StructureToPtr(calcSize, m.LParam, false);
+			if (m.WParam != IntPtr.Zero)
+				Marshal.StructureToPtr(calcSize, m.LParam, false);
+			else
+				Marshal.StructureToPtr(calcSize.A, m.LParam, false);
 			// The rectangle written back to LParam becomes the new client area.
-			m.Result = new IntPtr(1536);
+			m.Result = m.WParam != IntPtr.Zero ? new IntPtr(1536) : IntPtr.Zero;
 		}
 
 		private void OnPrintClient(ref Message m)

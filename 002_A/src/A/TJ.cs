@@ -421,15 +421,23 @@ namespace A
     /// </summary>
     private void OnNcCalcSize(ref Message message)
     {
-      MB.o parameters = (MB.o)Marshal.PtrToStructure(message.LParam, typeof(MB.o));
+      // With wParam zero lParam holds only the first rectangle.
+      MB.o parameters = default(MB.o);
+      if (message.WParam != IntPtr.Zero)
+        parameters = (MB.o)Marshal.PtrToStructure(message.LParam, typeof(MB.o));
+      else
+        parameters.A = (MB.g)Marshal.PtrToStructure(message.LParam, typeof(MB.g));
       RD proposed = TJ.M(parameters.A);
       RD size = new RD(proposed.TB, proposed.UB);
       RD client = size;
       CK(size, ref client);
       client.U(proposed.HB, proposed.JB);
       parameters.A = TJ.N(client);
-      Marshal.StructureToPtr(parameters, message.LParam, false);
-      message.Result = new IntPtr(1536);
+      if (message.WParam != IntPtr.Zero)
+        Marshal.StructureToPtr(parameters, message.LParam, false);
+      else
+        Marshal.StructureToPtr(parameters.A, message.LParam, false);
+      message.Result = message.WParam != IntPtr.Zero ? new IntPtr(1536) : IntPtr.Zero;
     }
 
     private void OnTimer(ref Message message)

@@ -136,6 +136,12 @@ namespace A
 
 		private void OnNcCalcSize(ref Message m)
 		{
+			// With wParam zero lParam holds a single rectangle, which stays as it is.
+			if (m.WParam == System.IntPtr.Zero)
+			{
+				m.Result = System.IntPtr.Zero;
+				return;
+			}
 			MB.o structure = default(MB.o);
 			structure = (MB.o)Marshal.PtrToStructure(m.LParam, typeof(MB.o));
 			Marshal.StructureToPtr(structure, m.LParam, false);

@@ -293,15 +293,22 @@ namespace A
 		private void OnNcCalcSize(ref XB.VB message)
 		{
 			MB.o parameters = default(MB.o);
-			parameters = (MB.o)Marshal.PtrToStructure(message.B, typeof(MB.o));
+			// With wParam zero lParam holds only the first rectangle.
+			if (message.C != IntPtr.Zero)
+				parameters = (MB.o)Marshal.PtrToStructure(message.B, typeof(MB.o));
+			else
+				parameters.A = (MB.g)Marshal.PtrToStructure(message.B, typeof(MB.g));
 			RD proposed = TJ.M(parameters.A);
 			RD size = new RD(proposed.TB, proposed.UB);
 			RD client = size;
 			this.CK(size, ref client);
 			client.U(proposed.HB, proposed.JB);
 			parameters.A = TJ.N(client);
-			Marshal.StructureToPtr(parameters, message.B, false);
-			message.D = new IntPtr(1536);
+			if (message.C != IntPtr.Zero)
+				Marshal.StructureToPtr(parameters, message.B, false);
+			else
+				Marshal.StructureToPtr(parameters.A, message.B, false);
+			message.D = message.C != IntPtr.Zero ? new IntPtr(1536) : IntPtr.Zero;
 		}
 
 		/// <summary>

@@ -172,8 +172,14 @@ namespace GarmeRio.OSSkin.UIExtender {
                 return;
             }
 
-            MiscUtil.NCCALCSIZE_PARAMS ncParams =
-                (MiscUtil.NCCALCSIZE_PARAMS) Marshal.PtrToStructure(msg.LParam, typeof(MiscUtil.NCCALCSIZE_PARAMS));
+            bool calcValidRects = msg.WParam != IntPtr.Zero;
+            MiscUtil.NCCALCSIZE_PARAMS ncParams = new MiscUtil.NCCALCSIZE_PARAMS();
+            if (calcValidRects) {
+                ncParams = (MiscUtil.NCCALCSIZE_PARAMS) Marshal.PtrToStructure(msg.LParam, typeof(MiscUtil.NCCALCSIZE_PARAMS));
+            }
+            else {
+                ncParams.rgrc0 = ReadStructure(msg.LParam, ncParams.rgrc0);
+            }
             Rect rect = RectUtil.FromRECT(ncParams.rgrc0);
             // Shrinking the proposed client rectangle by one pixel on each side leaves a one-pixel
             // frame for WM_NCPAINT to draw; a 100x20 window gets a 98x18 client area.
@@ -181,11 +187,23 @@ namespace GarmeRio.OSSkin.UIExtender {
             ncParams.rgrc0 = RectUtil.ToRECT(rect);
             // The changed structure must be written back into the buffer lParam points to,
             // otherwise the system never sees the smaller client rectangle.
-            Marshal.StructureToPtr(ncParams, msg.LParam, false);
+            if (calcValidRects) {
+                Marshal.StructureToPtr(ncParams, msg.LParam, false);
+            }
+            else {
+                Marshal.StructureToPtr(ncParams.rgrc0, msg.LParam, false);
+            }
 
             // The returned flags decide how the system keeps or redraws the client content when
             // the window size changes.
-            msg.Result = new IntPtr(0x0600);
+            msg.Result = calcValidRects ? new IntPtr(0x0600) : IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// Reads a structure of the same type as the sample from the specified pointer.
+        /// </summary>
+        private static T ReadStructure<T>(IntPtr ptr, T sample) {
+            return (T) Marshal.PtrToStructure(ptr, typeof(T));
         }
 
         /// <summary>
@@ -403,7 +421,7 @@ namespace GarmeRio.OSSkin.UIExtender {
             if (BackgroundBrush == null) {
                 BackgroundBrush = new BrushSpec(backColorSpec);                
             }
-            else if (ColorSpec.Equals(backColorSpec, BackgroundBrush.Color)) {
+            else if (!ColorSpec.Equals(backColorSpec, BackgroundBrush.Color)) {
                 BackgroundBrush.Dispose();
                 BackgroundBrush = new BrushSpec(backColorSpec);
             }
