@@ -49,6 +49,16 @@ namespace TelsaNex.OSSkin
                         this.OnSize(ref m);
                         return;
                     }
+                case 7:
+                    {
+                        this.OnSetFocus(ref m);
+                        return;
+                    }
+                case 8:
+                    {
+                        this.OnKillFocus(ref m);
+                        return;
+                    }
                 case 512:
                     {
                         this.OnMouseMove(ref m);
@@ -314,7 +324,7 @@ namespace TelsaNex.OSSkin
             if (disposing && !this.EJ)
             {
                 // Only the font made in OnInitialize is disposed here.
-                if (this.font != null)
+                if (this.font != null && !object.ReferenceEquals(this.font, AG.L))
                 {
                     this.font.Dispose();
                 }
