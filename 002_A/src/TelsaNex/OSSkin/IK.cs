@@ -443,15 +443,14 @@ namespace TelsaNex.OSSkin
             get { return this.hue; }
             set {
                 this.hue = value;
-                // Values above 359 are reduced by 359, not 360, and only once, so an input of 720
-                // stays out of range.
+                // Values above 359 wrap around modulo 360, so an input of 720 gives 0.
                 if (this.hue > 359) {
-                    this.hue -= 359;
+                    this.hue %= 360;
                 }
                 if (this.hue < 0) {
-                    // Adds 359 once; an input of -1 gives 358, and values below -359 stay
-                    // negative.
-                    this.hue = 359 + this.hue;
+                    // Wraps modulo 360; an input of -1 gives 359, and any negative value lands
+                    // in range.
+                    this.hue = (this.hue % 360 + 360) % 360;
                 }
             }
         }
