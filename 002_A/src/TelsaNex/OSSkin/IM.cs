@@ -162,7 +162,7 @@ namespace TelsaNex.OSSkin
         [SuppressUnmanagedCodeSecurity]
         public static extern IntPtr B(IntPtr A, IntPtr B);
 
-        [DllImport("gdi32.dll", ExactSpelling=true, EntryPoint="GetObject")]
+        [DllImport("gdi32.dll", ExactSpelling=true, EntryPoint="GetStockObject")]
         [SuppressUnmanagedCodeSecurity]
         public static extern IntPtr A(int A);
 
