@@ -146,12 +146,12 @@ namespace TelsaNex.OSSkin
 
         public int Brightness
         {
-            get { return Math.Min(_r, Math.Min(_g, _b)); }
+            get { return Math.Max(_r, Math.Max(_g, _b)); }
         }
 
         public int Saturation
         {
-            get { return Math.Max(_r, Math.Min(_g, _b)); }
+            get { return IK.T(_r, _g, _b); }
         }
 
         public byte _b
