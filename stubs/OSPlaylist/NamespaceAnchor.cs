@@ -1,4 +1,4 @@
-// Stand-in for the OSPlaylist library: FormMain.15.cs imports the namespace but uses nothing
+// Stand-in for the OSPlaylist library: FormMain.ArtworkFetchState.cs imports the namespace but uses nothing
 // from it, so this empty type only makes the namespace exist.
 namespace OSPlaylist
 {
