@@ -155,10 +155,10 @@ namespace Neat
 
 
             // Make the call to Amazon 
-            string theCholera = MakeAmazonCall(encodedSearchPrefix(theArtist, theAlbum));
+            string thePage = MakeAmazonCall(encodedSearchPrefix(theArtist, theAlbum));
             // A null body means both request forms failed or the page lacked the footer marker.
             // Either way it is counted as an internet failure.
-            if (theCholera == null)
+            if (thePage == null)
             {
                 localAF.SetStatus(ArtworkStatus.InProgress_Internet_Error_DuringFetch);
                 this.InternetFailed = (this.InternetFailed + 1);
@@ -171,7 +171,7 @@ namespace Neat
             Encoding utf8 = Encoding.UTF8;
             // Encoding a .NET string to UTF-8 and back gives the same text, except that any
             // unpaired surrogate becomes U+FFFD.
-            theCholera = Encoding.UTF8.GetString(utf8.GetBytes(theCholera));
+            thePage = Encoding.UTF8.GetString(utf8.GetBytes(thePage));
 
 
 
@@ -185,7 +185,7 @@ namespace Neat
             string patternBit2 = ".*(width=\"\\d+\" | height=\"\\d+\")";
             // Use the regular expression to find all the url<->album+artist matches
             Regex xRegex = new Regex(Regex.Escape(resultToken) + patternBit2);
-            MatchCollection xMatches = xRegex.Matches(theCholera);
+            MatchCollection xMatches = xRegex.Matches(thePage);
             this.finishedUrlGetNumber += xMatches.Count;
 
             if (localAF.pleaseCancel) return workvector;
@@ -204,7 +204,7 @@ namespace Neat
                 try
                 {
                     // Fetch the artist+album detail from the source html.
-                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index + resultToken.Length);
+                    string URLPlusArtistPlusAlbumPart1 = thePage.Substring(match.Index + resultToken.Length);
                     // IndexOf returns -1 when the closing token is missing, so this test also
                     // drops those results, along with any result whose tag text is shorter than 30
                     // characters.
@@ -218,7 +218,7 @@ namespace Neat
                     // Now extract the real artwork url from just before the match.
                     int indent = match.Index - 450;
                     if (indent < 0) continue;
-                    string URLPlusArtistPlusAlbumPart2 = theCholera.Substring(indent, 450);
+                    string URLPlusArtistPlusAlbumPart2 = thePage.Substring(indent, 450);
                     int locOfIMG = URLPlusArtistPlusAlbumPart2.IndexOf(imageToken);
                     if (locOfIMG > -1)
                     {
@@ -319,8 +319,8 @@ namespace Neat
 
 
             // Make the call to Amazon 
-            string theCholera = MakeAmazonCall(encodedQuotationMarks(justOne));
-            if (theCholera == null)
+            string thePage = MakeAmazonCall(encodedQuotationMarks(justOne));
+            if (thePage == null)
             {
                 localAF.SetStatus(ArtworkStatus.InProgress_Internet_Error_DuringFetch);
                 this.InternetFailed = (this.InternetFailed + 1);
@@ -331,7 +331,7 @@ namespace Neat
 
             // Re-encode the page text.
             Encoding utf8 = Encoding.UTF8;
-            theCholera = Encoding.UTF8.GetString(utf8.GetBytes(theCholera));
+            thePage = Encoding.UTF8.GetString(utf8.GetBytes(thePage));
 
 
 
@@ -345,7 +345,7 @@ namespace Neat
             string patternBit2 = ".*(width=\"\\d+\" | height=\"\\d+\")";
             // Use the regular expression to find all the url<->album+artist matches
             Regex xRegex = new Regex(Regex.Escape(resultToken) + patternBit2);
-            MatchCollection xMatches = xRegex.Matches(theCholera);
+            MatchCollection xMatches = xRegex.Matches(thePage);
             this.finishedUrlGetNumber += xMatches.Count;
 
 
@@ -362,7 +362,7 @@ namespace Neat
                 try
                 {
                     // Fetch the artist+album detail from the source html.
-                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index + resultToken.Length);
+                    string URLPlusArtistPlusAlbumPart1 = thePage.Substring(match.Index + resultToken.Length);
                     int terminator = URLPlusArtistPlusAlbumPart1.IndexOf(patternBit);
                     if (terminator < 30) continue;
                     if (terminator > (URLPlusArtistPlusAlbumPart1.Length - 1)) continue;
@@ -373,7 +373,7 @@ namespace Neat
                     // Now extract the real artwork url from just before the match.
                     int indent = match.Index - 450;
                     if (indent < 0) continue;
-                    string URLPlusArtistPlusAlbumPart2 = theCholera.Substring(indent, 450);
+                    string URLPlusArtistPlusAlbumPart2 = thePage.Substring(indent, 450);
                     int locOfIMG = URLPlusArtistPlusAlbumPart2.IndexOf(imageToken);
                     if (locOfIMG > -1)
                     {
@@ -462,8 +462,8 @@ namespace Neat
 
 
             // Make the call to Amazon 
-            string theCholera = MakeAmazonCall(encodedQuotationMarks(theAlbum));
-            if (theCholera == null)
+            string thePage = MakeAmazonCall(encodedQuotationMarks(theAlbum));
+            if (thePage == null)
             {
                 localAF.SetStatus(ArtworkStatus.InProgress_Internet_Error_DuringFetch);
                 this.InternetFailed = (this.InternetFailed + 1);
@@ -474,7 +474,7 @@ namespace Neat
 
             // Re-encode the page text.
             Encoding utf8 = Encoding.UTF8;
-            theCholera = Encoding.UTF8.GetString(utf8.GetBytes(theCholera));
+            thePage = Encoding.UTF8.GetString(utf8.GetBytes(thePage));
 
 
 
@@ -488,7 +488,7 @@ namespace Neat
             string patternBit2 = ".*(width=\"\\d+\" | height=\"\\d+\")";
             // Use the regular expression to find all the url<->album+artist matches
             Regex xRegex = new Regex(Regex.Escape(resultToken) + patternBit2);
-            MatchCollection xMatches = xRegex.Matches(theCholera);
+            MatchCollection xMatches = xRegex.Matches(thePage);
             this.finishedUrlGetNumber += xMatches.Count;
 
 
@@ -505,7 +505,7 @@ namespace Neat
                 try
                 {
                     // Fetch the artist+album detail from the source html.
-                    string URLPlusArtistPlusAlbumPart1 = theCholera.Substring(match.Index + resultToken.Length);
+                    string URLPlusArtistPlusAlbumPart1 = thePage.Substring(match.Index + resultToken.Length);
                     int terminator = URLPlusArtistPlusAlbumPart1.IndexOf(patternBit);
                     if (terminator < 30) continue;
                     if (terminator > (URLPlusArtistPlusAlbumPart1.Length - 1)) continue;
@@ -516,7 +516,7 @@ namespace Neat
                     // Now extract the real artwork url from just before the match.
                     int indent = match.Index - 450;
                     if (indent < 0) continue;
-                    string URLPlusArtistPlusAlbumPart2 = theCholera.Substring(indent, 450);
+                    string URLPlusArtistPlusAlbumPart2 = thePage.Substring(indent, 450);
                     int locOfIMG = URLPlusArtistPlusAlbumPart2.IndexOf(imageToken);
                     if (locOfIMG > -1)
                     {

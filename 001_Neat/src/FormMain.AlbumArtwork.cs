@@ -207,34 +207,34 @@ namespace Neat
             statusLabel.Text = Resources._null;
             statusLabel.Visible = true;
             Application.DoEvents();
-            LicenseHandle = new AlbumArtWorker();
+            albumArtWorker = new AlbumArtWorker();
             try
             {
                 // The sharing flags let the file open even while other processes hold it for
                 // writing or deletion.
                 var imageStream = new FileStream(e.Item.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
                 var image = Image.FromStream(imageStream);
-                LicenseHandle.CoverArt = image;
+                albumArtWorker.CoverArt = image;
                 imageStream.Close();
             }
             catch (Exception)
             {
                 // If the full image file cannot be read or decoded, the cached thumbnail is
                 // written instead.
-                LicenseHandle.CoverArt = e.Item.ThumbnailImage;
+                albumArtWorker.CoverArt = e.Item.ThumbnailImage;
             }
 
-            LicenseHandle.MediaFolder = e.Item.FileName;
-            LicenseHandle.Caption = albumImageFolderPath;
-            LicenseHandle.Album = album;
+            albumArtWorker.MediaFolder = e.Item.FileName;
+            albumArtWorker.Caption = albumImageFolderPath;
+            albumArtWorker.Album = album;
             // All handlers and flags are set before RunWorkerAsync, so no progress or completion
             // event is missed.
-            LicenseHandle.WorkerReportsProgress = true;
-            LicenseHandle.ProgressChanged += OnArtworkFetchProgressChanged;
-            LicenseHandle.RunWorkerCompleted += OnSongsLoaded;
-            LicenseHandle.DoWork += LicenseHandle.BuildAlbumThumbnails;
-            LicenseHandle.WorkerSupportsCancellation = true;
-            LicenseHandle.RunWorkerAsync();
+            albumArtWorker.WorkerReportsProgress = true;
+            albumArtWorker.ProgressChanged += OnArtworkFetchProgressChanged;
+            albumArtWorker.RunWorkerCompleted += OnAlbumArtWorkerCompleted;
+            albumArtWorker.DoWork += albumArtWorker.BuildAlbumThumbnails;
+            albumArtWorker.WorkerSupportsCancellation = true;
+            albumArtWorker.RunWorkerAsync();
         }
 
         private void OnArtworkFetchProgressChanged(object sender,

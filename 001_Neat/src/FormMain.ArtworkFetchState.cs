@@ -74,9 +74,9 @@ namespace Neat
 					Owner.albumListView.RefreshObject(Album);
 				}
 
-				// Adding folders is enabled only while the manager is running and still holds
+				// Resuming is offered only while the manager is running and still holds
 				// work.
-				Owner.addFolderButton.Enabled = Owner.artWorkFetchManager.IsRunning && !Owner.artWorkFetchManager.IsEmpty;
+				Owner.resumeButton.Enabled = Owner.artWorkFetchManager.IsRunning && !Owner.artWorkFetchManager.IsEmpty;
 				Owner.UpdateFetchStatus();
 				if (!Owner.artWorkFetchManager.IsRunning || Owner.artWorkFetchManager.IsEmpty)
 				{

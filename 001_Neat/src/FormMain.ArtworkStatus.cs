@@ -25,7 +25,7 @@ namespace Neat
         /// Resumes pending fetches before the button and status are set, so those read the
         /// manager's state after resuming.
         /// </summary>
-        private void OnFormLoad(object sender, EventArgs e)
+        private void OnResumeClicked(object sender, EventArgs e)
         {
             if (artWorkFetchManager.HasPendingFetches)
             {
@@ -33,9 +33,9 @@ namespace Neat
             }
 
             albumListView.Select();
-            // The add-folder button is enabled only while fetches are pending and the manager is
+            // The resume button is enabled only while fetches are pending and the manager is
             // not empty.
-            addFolderButton.Enabled = artWorkFetchManager.HasPendingFetches && !artWorkFetchManager.IsEmpty;
+            resumeButton.Enabled = artWorkFetchManager.HasPendingFetches && !artWorkFetchManager.IsEmpty;
             UpdateFetchStatus();
             StatusToolTip.Hide(mainTabControl.TabPages[1]);
         }

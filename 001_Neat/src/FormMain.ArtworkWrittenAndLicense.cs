@@ -13,7 +13,7 @@ namespace Neat
 {
     public partial class FormMain : Form
     {
-        private void OnSongsLoaded(object sender, RunWorkerCompletedEventArgs e)
+        private void OnAlbumArtWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (Singletons.SingletonHolder051.Invoke(e)) return;
             if (!IsExitOfferPending) return;
@@ -213,7 +213,7 @@ namespace Neat
             }
             else
             {
-                // This uses pageSize and the same counter that OnSongsLoaded raises for the free
+                // This uses pageSize and the same counter that OnAlbumArtWorkerCompleted raises for the free
                 // version.
                 var theDifference = pageSize - Singletons.ButtressCorbel.Invoke(preferences);
 

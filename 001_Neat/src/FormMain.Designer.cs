@@ -83,7 +83,7 @@ namespace Neat
             this.sortComboBox = new System.Windows.Forms.ComboBox();
             this.filterTextBox = new System.Windows.Forms.TextBox();
             this.searchButton = new System.Windows.Forms.Button();
-            this.addFolderButton = new System.Windows.Forms.Button();
+            this.resumeButton = new System.Windows.Forms.Button();
             this.browsePictureBox = new System.Windows.Forms.PictureBox();
             this.browseTitleLabel = new System.Windows.Forms.Label();
             this.albumCountLabel = new System.Windows.Forms.Label();
@@ -871,7 +871,7 @@ namespace Neat
             this.MetadataTab.Controls.Add(this.sortComboBox);
             this.MetadataTab.Controls.Add(this.filterTextBox);
             this.MetadataTab.Controls.Add(this.searchButton);
-            this.MetadataTab.Controls.Add(this.addFolderButton);
+            this.MetadataTab.Controls.Add(this.resumeButton);
             this.MetadataTab.Controls.Add(this.browsePictureBox);
             this.MetadataTab.Controls.Add(this.browseTitleLabel);
             this.MetadataTab.Controls.Add(this.albumCountLabel);
@@ -921,16 +921,16 @@ namespace Neat
             this.searchButton.Visible = false;
             this.searchButton.Click += new System.EventHandler(this.ClearSearchClicked);
             // 
-            // addFolderButton
+            // resumeButton
             // 
-            this.addFolderButton.Enabled = false;
-            this.addFolderButton.Location = new System.Drawing.Point(415, 5);
-            this.addFolderButton.Name = "addFolderButton";
-            this.addFolderButton.Size = new System.Drawing.Size(110, 23);
-            this.addFolderButton.TabIndex = 3;
-            this.addFolderButton.Text = "Resume";
-            this.addFolderButton.UseVisualStyleBackColor = true;
-            this.addFolderButton.Click += new System.EventHandler(this.OnFormLoad);
+            this.resumeButton.Enabled = false;
+            this.resumeButton.Location = new System.Drawing.Point(415, 5);
+            this.resumeButton.Name = "resumeButton";
+            this.resumeButton.Size = new System.Drawing.Size(110, 23);
+            this.resumeButton.TabIndex = 3;
+            this.resumeButton.Text = "Resume";
+            this.resumeButton.UseVisualStyleBackColor = true;
+            this.resumeButton.Click += new System.EventHandler(this.OnResumeClicked);
             // 
             // browsePictureBox
             // 

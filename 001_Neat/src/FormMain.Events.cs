@@ -158,14 +158,14 @@ namespace Neat
                         }
                     }
                 }
-                // License verification must run before LicenseHandle is disposed a few lines down.
+                // License verification runs before the album art worker is disposed.
                 if (m_license != null && HasLicense)
                 {
                     VerifyLicense.VerifyLicenseNotShellsOut(m_license);
                 }
 
-                if (LicenseHandle != null)
-                    LicenseHandle.Dispose();
+                if (albumArtWorker != null)
+                    albumArtWorker.Dispose();
 
                 if (library != null)
                 {

@@ -90,7 +90,7 @@ namespace Neat
                 // they depend on those objects still answering after Dispose.
                 fetchButton.Enabled = (library.IsEmpty || metaDataFetchManager.IsEmpty);
                 exportMenuItem.Enabled = !library.IsEmpty;
-                addFolderButton.Enabled = artWorkFetchManager.HasAlbums && !artWorkFetchManager.IsEmpty;
+                resumeButton.Enabled = artWorkFetchManager.HasAlbums && !artWorkFetchManager.IsEmpty;
                 UpdateFetchStatus();
                 UpdateFetchStatus();
                 UpdateItemCounts();

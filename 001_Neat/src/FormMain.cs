@@ -52,7 +52,7 @@ namespace Neat {
         private Image VolumeImage;
         private Image MuteImage;
         private string currentArtworkPath;
-        private AlbumArtWorker LicenseHandle;
+        private AlbumArtWorker albumArtWorker;
         private TypedObjectListView<Album> albumListView2;
 
         public ClientLicense m_license;
@@ -109,7 +109,7 @@ namespace Neat {
         private PictureBox logoBox;
         private PictureBox volumePictureBox;
         private OLVColumn pathColumnAlbum;
-        private Button addFolderButton;
+        private Button resumeButton;
         private Button removeButton;
         private Button actionButton;
         private Label progressLabel;
