@@ -134,7 +134,7 @@ namespace A
 
                 RD textRect = bounds;
 
-                // Base format 272 is DT_SINGLELINE | DT_NOCLIP. 1048576 is DT_HIDEPREFIX.
+                // Base format 272 is DT_WORDBREAK | DT_NOCLIP. 1048576 is DT_HIDEPREFIX.
                 uint format = 272u;
 
                 if (this.hideAccelerators)

@@ -112,7 +112,7 @@ namespace A {
 
 				// Text and image
 				RD textRect = bounds;
-				// 272 sets DT_VCENTER-style single-line bits; the vertical choice below adds
+				// 272 is DT_WORDBREAK | DT_NOCLIP; the vertical choice below adds
 				// DT_BOTTOM (8) or DT_VCENTER (4), and BS_TOP adds nothing.
 				uint flags = 272u;
 				if (this.hideAccel) {

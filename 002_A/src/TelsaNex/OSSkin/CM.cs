@@ -454,8 +454,8 @@ namespace TelsaNex.OSSkin
             }
             buffer.KB(this.layout.GD, ((GC)this.skin).KB(CL.P));
             RD editFrame = new RD(this.editBounds.SB);
-            // The simple style frames the edit box with a margin of 6 on each side rather than
-            // framing the whole control.
+            // The simple style frames the edit box rather than the whole control: the frame
+            // starts at the control's corner and is 6 larger than the edit box.
             editFrame.S(6, 6);
             this.skin.IE(buffer, editFrame, state);
         }
