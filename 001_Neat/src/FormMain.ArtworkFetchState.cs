@@ -252,7 +252,7 @@ namespace Neat
 				// Both list views are emptied before the base disposal runs.
 				Owner.albumListView.ClearObjects();
 				Owner.songListView2.ClearObjects();
-				Singletons.SingletonHolder0973.DisposeBase(Owner, Refreshing);
+				Singletons.DisposeForm.DisposeBase(Owner, Refreshing);
 			}
 		}
 	}

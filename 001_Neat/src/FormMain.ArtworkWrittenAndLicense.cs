@@ -15,7 +15,7 @@ namespace Neat
     {
         private void OnAlbumArtWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Singletons.SingletonHolder051.Invoke(e)) return;
+            if (Singletons.WorkCancelled.Invoke(e)) return;
             if (!IsExitOfferPending) return;
 
             var theSongsInCurrentAlbum = (sender as Singletons.AlbumArtWorker).Album.SongsInAlbum;
@@ -24,24 +24,24 @@ namespace Neat
             var writeCOMStatusesWithArtwork = (sender as Singletons.AlbumArtWorker).SecondaryStatuses;
 
 
-            for (int i = 0; i < Singletons.DuneRelay.Invoke(theSongsInCurrentAlbum); i++)
+            for (int i = 0; i < Singletons.ItemCount.Invoke(theSongsInCurrentAlbum); i++)
             {
                 // Only rows whose secondary status is Skipped or Success are touched here. Any
                 // other status leaves that song's list row as it was.
-                if (Singletons.Holder083.Invoke(writeCOMStatusesWithArtwork, i) == COMStatus.Skipped ||
-                    Singletons.Holder083.Invoke(writeCOMStatusesWithArtwork, i) == COMStatus.Success)
+                if (Singletons.StatusAtIndex.Invoke(writeCOMStatusesWithArtwork, i) == COMStatus.Skipped ||
+                    Singletons.StatusAtIndex.Invoke(writeCOMStatusesWithArtwork, i) == COMStatus.Success)
                 {
                     // The check and the call below share the same view and persistentId arguments.
                     // The call only runs when the check is true.
-                    if (Singletons.SingletonHolder145.Invoke(Singletons.SingletonHolder0433.Invoke(Singletons.InstanceHolder0312.Invoke(songListView2)), Singletons.SongAtIndex.Invoke(theSongsInCurrentAlbum, i).persistentId))
+                    if (Singletons.ContainsImageKey.Invoke(Singletons.ImageListImages.Invoke(Singletons.ListViewSmallImages.Invoke(songListView2)), Singletons.SongAtIndex.Invoke(theSongsInCurrentAlbum, i).persistentId))
                     {
-                        Singletons.SingletonHolder0232.Invoke(Singletons.SingletonHolder0433.Invoke(Singletons.InstanceHolder0312.Invoke(songListView2)), Singletons.SongAtIndex.Invoke(theSongsInCurrentAlbum, i).persistentId);
+                        Singletons.RemoveImageByKey.Invoke(Singletons.ImageListImages.Invoke(Singletons.ListViewSmallImages.Invoke(songListView2)), Singletons.SongAtIndex.Invoke(theSongsInCurrentAlbum, i).persistentId);
                     }
 
                     // Artwork is passed on only when a thumbnail exists at this index, so a song
                     // with no thumbnail keeps its current row image.
-                    if (Singletons.SingletonHolder1322.Invoke(theArtProvidedByLastFM, i) != null)
-                        Singletons.SongArtworkSetter.Invoke(Singletons.SingletonHolder0433.Invoke(Singletons.InstanceHolder0312.Invoke(songListView2)), Singletons.SongAtIndex.Invoke(theSongsInCurrentAlbum, i).persistentId, Singletons.SingletonHolder1322.Invoke(theArtProvidedByLastFM, i));
+                    if (Singletons.ImageAtIndex.Invoke(theArtProvidedByLastFM, i) != null)
+                        Singletons.SongArtworkSetter.Invoke(Singletons.ImageListImages.Invoke(Singletons.ListViewSmallImages.Invoke(songListView2)), Singletons.SongAtIndex.Invoke(theSongsInCurrentAlbum, i).persistentId, Singletons.ImageAtIndex.Invoke(theArtProvidedByLastFM, i));
                 }
             }
 
@@ -58,16 +58,16 @@ namespace Neat
             Singletons.SingletonHolder041.Invoke(MetadataProgress, false);
             Singletons.SingletonHolder041.Invoke(logoBox, false);
             Singletons.SingletonHolder041.Invoke(statusLabel, false);
-            Singletons.Conduit.Invoke(detailsPanel, true);
-            Singletons.SingletonHolder0483.Invoke();
+            Singletons.SetControlEnabled.Invoke(detailsPanel, true);
+            Singletons.ProcessPendingMessages.Invoke();
 
             // AllFailed counts every non-Success status as a failure, including Skipped and
             // ITunesBusyCOMException. It also returns true for an empty list.
             if (AllFailed(writeCOMStatusesMain))
             {
-                Singletons.SingletonHolder008.Invoke(albumArtPictureBox, new Padding(0));
-                Singletons.SingletonHolder0494.Invoke(albumArtPictureBox, PictureBoxSizeMode.CenterImage);
-                Singletons.SingletonHolder0333.SetImage(albumArtPictureBox, null);
+                Singletons.SetControlPadding.Invoke(albumArtPictureBox, new Padding(0));
+                Singletons.SetPictureSizeMode.Invoke(albumArtPictureBox, PictureBoxSizeMode.CenterImage);
+                Singletons.SetPictureImage.SetImage(albumArtPictureBox, null);
                 Singletons.DuneLantern.SetName(artworkInfoLabel, "");
             }
             else
@@ -87,27 +87,27 @@ namespace Neat
                     ApplyLicenseState(isFullVersion);
                 }
 
-                Singletons.SingletonHolder008.Invoke(albumArtPictureBox, new Padding(0));
-                Singletons.SingletonHolder0494.Invoke(albumArtPictureBox, PictureBoxSizeMode.CenterImage);
-                Singletons.SingletonHolder0333.SetImage(albumArtPictureBox, (Image)Singletons.NaveOriel.Invoke(e));
+                Singletons.SetControlPadding.Invoke(albumArtPictureBox, new Padding(0));
+                Singletons.SetPictureSizeMode.Invoke(albumArtPictureBox, PictureBoxSizeMode.CenterImage);
+                Singletons.SetPictureImage.SetImage(albumArtPictureBox, (Image)Singletons.WorkResult.Invoke(e));
 
                 if ((sender as Singletons.AlbumArtWorker).CoverArt != null)
                 {
                     Singletons.DuneLantern.SetName(artworkInfoLabel,
-                        Singletons.Holder020.Invoke(Singletons.SingletonHolder0273.Invoke((sender as Singletons.AlbumArtWorker).CoverArt), Singletons.StringTable.ReadString(8510), Singletons.SingletonHolder143.Invoke((sender as Singletons.AlbumArtWorker).CoverArt)));
+                        Singletons.Holder020.Invoke(Singletons.ImageWidth.Invoke((sender as Singletons.AlbumArtWorker).CoverArt), Singletons.StringTable.ReadString(8510), Singletons.ImageHeight.Invoke((sender as Singletons.AlbumArtWorker).CoverArt)));
                 }
             }
 
-            var selectedIndices = Singletons.SingletonHolder135.Invoke(songListView2);
+            var selectedIndices = Singletons.ListSelection.Invoke(songListView2);
             
             // Selected indices are read before the list is refreshed on line 95 and passed back on
             // line 96, so this order must stay.
             lastFilterColumnIndex = -3;
                 
-            Singletons.SingletonHolder092.Invoke(songListView2);
-            Singletons.CobaltSpool.Invoke(songListView2, selectedIndices);
-            Singletons.KestrelLattice.Invoke((sender as Singletons.AlbumArtWorker).Album);
-            Singletons.SingletonHolder0023.Invoke(albumListView, (sender as Singletons.AlbumArtWorker).Album);
+            Singletons.RebuildList.Invoke(songListView2);
+            Singletons.RestoreSelection.Invoke(songListView2, selectedIndices);
+            Singletons.RefreshArtworkCounts.Invoke((sender as Singletons.AlbumArtWorker).Album);
+            Singletons.RefreshListRow.Invoke(albumListView, (sender as Singletons.AlbumArtWorker).Album);
 
             var firstLastFMSongIsWithoutArt = FindBusyStatusIndex(writeCOMStatusesMain);
 
@@ -115,11 +115,11 @@ namespace Neat
             // all-failed message is not shown even if nothing succeeded.
             if (firstLastFMSongIsWithoutArt > -1)
             {
-                var Result = Singletons.SingletonHolder1022.Invoke(this, Singletons.StringTable.ReadString(8688), Singletons.StringTable.ReadString(2736), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                var Result = Singletons.ShowMessageBox.Invoke(this, Singletons.StringTable.ReadString(8688), Singletons.StringTable.ReadString(2736), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (AllFailed(writeCOMStatusesMain))
             {
-                var Result = Singletons.SingletonHolder1022.Invoke(this, Singletons.StringTable.ReadString(8862), Singletons.StringTable.ReadString(2736), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                var Result = Singletons.ShowMessageBox.Invoke(this, Singletons.StringTable.ReadString(8862), Singletons.StringTable.ReadString(2736), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
         }
@@ -131,9 +131,9 @@ namespace Neat
         /// </summary>
         int FindFirstSuccess(List<COMStatus> parameter)
         {
-            for (int i = 0; i < Singletons.Holder127.Invoke(parameter); i++)
+            for (int i = 0; i < Singletons.StatusCount.Invoke(parameter); i++)
             {
-                if (Singletons.Holder083.Invoke(parameter, i) == COMStatus.Success)
+                if (Singletons.StatusAtIndex.Invoke(parameter, i) == COMStatus.Success)
                 {
                     return i;
                 }
@@ -147,9 +147,9 @@ namespace Neat
         /// </summary>
         int FindBusyStatusIndex(List<COMStatus> parameter)
         {
-            for (int i = 0; i < Singletons.Holder127.Invoke(parameter); i++)
+            for (int i = 0; i < Singletons.StatusCount.Invoke(parameter); i++)
             {
-                if (Singletons.Holder083.Invoke(parameter, i) == COMStatus.ITunesBusyCOMException)
+                if (Singletons.StatusAtIndex.Invoke(parameter, i) == COMStatus.ITunesBusyCOMException)
                 {
                     return i;
                 }
@@ -164,9 +164,9 @@ namespace Neat
         /// </summary>
         bool AllFailed(List<COMStatus> parameter)
         {
-            for (int i = 0; i < Singletons.Holder127.Invoke(parameter); i++)
+            for (int i = 0; i < Singletons.StatusCount.Invoke(parameter); i++)
             {
-                if (Singletons.Holder083.Invoke(parameter, i) == COMStatus.Success)
+                if (Singletons.StatusAtIndex.Invoke(parameter, i) == COMStatus.Success)
                 {
                     return false;
                 }

@@ -37,7 +37,7 @@ namespace Neat
 
        private void compareTags()
         {
-            ISimilarityMeasure similarity = DiagnosticTuner.Similarity;
+            ISimilarityMeasure similarity = WordSimilarity.Similarity;
             m_similarity = new Similarity(similarity.GetSimilarity);
 
             Tokeniser tokeniser = new Tokeniser();

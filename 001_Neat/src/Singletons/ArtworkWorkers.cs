@@ -29,18 +29,18 @@ namespace Singletons {
 					if ( CancellationPending ) {
 						e . Cancel = true ;
 						return ; }
-					string message  = string . Concat ( new object [] { index  , StringTable . ReadString ( 17473 ) , Album . SongsInAlbum . Count , StringTable . ReadString ( 17490 ) , InstanceHolder0842 . Call ( song ) } ) ;
+					string message  = string . Concat ( new object [] { index  , StringTable . ReadString ( 17473 ) , Album . SongsInAlbum . Count , StringTable . ReadString ( 17490 ) , SongTitle . Call ( song ) } ) ;
 					// Percent runs from 100/Count up to 100; with 4 songs it reports 25, 50, 75,
 					// 100. The index starts at 1 so the last song reports 100.
 					ReportProgress ( ( int ) ( ( ( double ) index  ) / ( ( ( double ) Album . SongsInAlbum . Count ) ) * 100 ) , message  );
-					FlintRelay . Call ( song  , MediaFolder , out COMStatus primaryStatus, out Image thumbnail, out COMStatus secondaryStatus );
+					WriteTrackArtwork . Call ( song  , MediaFolder , out COMStatus primaryStatus, out Image thumbnail, out COMStatus secondaryStatus );
 					PrimaryStatuses . Add ( primaryStatus );
 					Thumbnails . Add ( thumbnail );
 					SecondaryStatuses . Add ( secondaryStatus );
 					index ++; }
 				// Fits the cover into a 160 by 160 box.
-				Size size  = Holder034 . Invoke ( CoverArt . Width , CoverArt . Height , 160 , 160 );
-				Image result  = SingletonHolder0713 . Invoke ( CoverArt , size . Width , size . Height , StringTable . ReadString ( 17545 ) , false ) ;
+				Size size  = FitImageSize . Invoke ( CoverArt . Width , CoverArt . Height , 160 , 160 );
+				Image result  = ScaleImage . Invoke ( CoverArt , size . Width , size . Height , StringTable . ReadString ( 17545 ) , false ) ;
 				e . Result = result ; }
 			catch ( Exception ) {
 				}
@@ -71,8 +71,8 @@ namespace Singletons {
 					// it is open.
 					Stream stream  = new FileStream ( FilePath , FileMode . Open , FileAccess . Read , FileShare . Read | FileShare . Write | FileShare . Delete );
 					Image image  = Image . FromStream ( stream  , false , false );
-					Size size  = Holder034 . Invoke ( image . Width , image . Height , ThumbWidth , ThumbHeight );
-					Image thumbnail  = SingletonHolder0713 . Invoke ( image  , size . Width , size . Height , StringTable . ReadString ( 17545 ) , false ) ;
+					Size size  = FitImageSize . Invoke ( image . Width , image . Height , ThumbWidth , ThumbHeight );
+					Image thumbnail  = ScaleImage . Invoke ( image  , size . Width , size . Height , StringTable . ReadString ( 17545 ) , false ) ;
 					stream . Close ( ) ;
 					// Records the source image size, not the thumbnail size.
 					ThumbnailSize = new Size ( image . Width , image . Height );
@@ -80,7 +80,7 @@ namespace Singletons {
 				catch ( Exception ) {
 					// An unreadable or missing file yields the placeholder image instead of an
 					// error.
-					Thumbnail = Holder028 . Invoke ( ) ; }
+					Thumbnail = NoArtImage . Invoke ( ) ; }
 				if ( CancellationPending ) {
 					e . Cancel = true ;
 					return ; } }

@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// The image at the index.
     /// </summary>
-    internal static class SingletonHolder1322
+    internal static class ImageAtIndex
     {
         internal static Image Invoke(List<Image> images, int index)
         {

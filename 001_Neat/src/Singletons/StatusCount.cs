@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// How many write statuses the list holds.
     /// </summary>
-    internal static class Holder127
+    internal static class StatusCount
     {
         internal static int Invoke(List<COMStatus> list)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// The images of an image list.
     /// </summary>
-    internal static class SingletonHolder0433
+    internal static class ImageListImages
     {
         internal static ImageList.ImageCollection Invoke(ImageList imageList)
         {

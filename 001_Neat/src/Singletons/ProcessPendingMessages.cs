@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Lets the window handle its waiting messages.
     /// </summary>
-    internal static class SingletonHolder0483
+    internal static class ProcessPendingMessages
     {
         internal static void Invoke()
         {

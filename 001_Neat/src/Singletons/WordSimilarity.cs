@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// The measure used to score how alike two words are.
     /// </summary>
-    internal static class DiagnosticTuner
+    internal static class WordSimilarity
     {
         internal static ISimilarityMeasure Similarity
         {

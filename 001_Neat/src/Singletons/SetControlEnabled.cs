@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Enables or disables a control.
     /// </summary>
-    internal static class Conduit
+    internal static class SetControlEnabled
     {
         internal static void Invoke(Control control, bool enabled)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Shows a message box over the window.
     /// </summary>
-    internal static class SingletonHolder1022
+    internal static class ShowMessageBox
     {
         internal static DialogResult Invoke(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {

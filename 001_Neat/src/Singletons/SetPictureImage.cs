@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// Sets a picture box's image.
     /// </summary>
-    internal static class SingletonHolder0333
+    internal static class SetPictureImage
     {
         internal static void SetImage(PictureBox pictureBox, Image image)
         {

@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// Selects the objects in the list again.
     /// </summary>
-    internal static class CobaltSpool
+    internal static class RestoreSelection
     {
         internal static void Invoke(ObjectListView listView, IList selection)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// The picture shown in place of artwork that could not be read.
     /// </summary>
-    internal static class Holder028
+    internal static class NoArtImage
     {
         internal static Image Invoke()
         {

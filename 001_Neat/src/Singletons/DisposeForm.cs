@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Disposes the window when disposing is asked for.
     /// </summary>
-    internal static class SingletonHolder0973
+    internal static class DisposeForm
     {
         internal static void DisposeBase(Form owner, bool disposing)
         {

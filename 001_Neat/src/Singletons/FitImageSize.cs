@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// The size that fits an image into a box, keeping its shape.
     /// </summary>
-    internal static class Holder034
+    internal static class FitImageSize
     {
         internal static Size Invoke(int width, int height, int boxWidth, int boxHeight)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// The song's title, as shown in progress texts.
     /// </summary>
-    internal static class InstanceHolder0842
+    internal static class SongTitle
     {
         internal static string Call(ITunesSong song)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Rebuilds the list's rows.
     /// </summary>
-    internal static class SingletonHolder092
+    internal static class RebuildList
     {
         internal static void Invoke(ObjectListView listView)
         {

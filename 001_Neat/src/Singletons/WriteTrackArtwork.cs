@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// Writes a cover file into a song's track.
     /// </summary>
-    internal static class FlintRelay
+    internal static class WriteTrackArtwork
     {
         internal static void Call(ITunesSong song, string artPath, out COMStatus settingResult, out Image newThumb, out COMStatus saveToCacheResult)
         {

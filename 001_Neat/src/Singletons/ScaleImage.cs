@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// An image drawn at a new size, saved to the path when asked.
     /// </summary>
-    internal static class SingletonHolder0713
+    internal static class ScaleImage
     {
         internal static Image Invoke(Image image, int width, int height, string path, bool saveToFile)
         {

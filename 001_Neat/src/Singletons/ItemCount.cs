@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// How many items the list holds.
     /// </summary>
-    internal static class DuneRelay
+    internal static class ItemCount
     {
         internal static int Invoke(ICollection list)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// The list view's small image list.
     /// </summary>
-    internal static class InstanceHolder0312
+    internal static class ListViewSmallImages
     {
         internal static ImageList Invoke(ListView listView)
         {

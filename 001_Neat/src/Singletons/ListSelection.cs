@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// The list's selected objects.
     /// </summary>
-    internal static class SingletonHolder135
+    internal static class ListSelection
     {
         internal static IList Invoke(ObjectListView listView)
         {

@@ -3,13 +3,13 @@ using System.Drawing;
 namespace Singletons
 {
     /// <summary>
-    /// The image's width.
+    /// The image's height.
     /// </summary>
-    internal static class SingletonHolder0273
+    internal static class ImageHeight
     {
         internal static int Invoke(Image image)
         {
-            return image.Width;
+            return image.Height;
         }
     }
 }

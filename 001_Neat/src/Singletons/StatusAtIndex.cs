@@ -6,7 +6,7 @@ namespace Singletons
     /// <summary>
     /// The write status at the index.
     /// </summary>
-    internal static class Holder083
+    internal static class StatusAtIndex
     {
         internal static COMStatus Invoke(List<COMStatus> list, int index)
         {

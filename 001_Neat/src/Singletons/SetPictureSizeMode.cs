@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Sets how a picture box fits its image.
     /// </summary>
-    internal static class SingletonHolder0494
+    internal static class SetPictureSizeMode
     {
         internal static void Invoke(PictureBox pictureBox, PictureBoxSizeMode mode)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// The result of the background work.
     /// </summary>
-    internal static class NaveOriel
+    internal static class WorkResult
     {
         internal static object Invoke(RunWorkerCompletedEventArgs e)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Redraws the object's row.
     /// </summary>
-    internal static class SingletonHolder0023
+    internal static class RefreshListRow
     {
         internal static void Invoke(ObjectListView listView, object model)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Whether the background work was cancelled.
     /// </summary>
-    internal static class SingletonHolder051
+    internal static class WorkCancelled
     {
         internal static bool Invoke(RunWorkerCompletedEventArgs e)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Removes the image under the key.
     /// </summary>
-    internal static class SingletonHolder0232
+    internal static class RemoveImageByKey
     {
         internal static void Invoke(ImageList.ImageCollection images, string key)
         {

@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Sets a control's padding.
     /// </summary>
-    internal static class SingletonHolder008
+    internal static class SetControlPadding
     {
         internal static void Invoke(Control control, Padding padding)
         {

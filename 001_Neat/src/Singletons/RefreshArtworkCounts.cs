@@ -7,7 +7,7 @@ namespace Singletons
     /// Reads again from iTunes how many artworks each track of the album carries, after new
     /// artwork was written to it.
     /// </summary>
-    internal static class KestrelLattice
+    internal static class RefreshArtworkCounts
     {
         internal static void Invoke(Album album)
         {

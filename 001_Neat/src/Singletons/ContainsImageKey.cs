@@ -5,7 +5,7 @@ namespace Singletons
     /// <summary>
     /// Whether the images hold one under the key.
     /// </summary>
-    internal static class SingletonHolder145
+    internal static class ContainsImageKey
     {
         internal static bool Invoke(ImageList.ImageCollection images, string key)
         {

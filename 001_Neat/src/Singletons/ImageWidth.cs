@@ -3,13 +3,13 @@ using System.Drawing;
 namespace Singletons
 {
     /// <summary>
-    /// The image's height.
+    /// The image's width.
     /// </summary>
-    internal static class SingletonHolder143
+    internal static class ImageWidth
     {
         internal static int Invoke(Image image)
         {
-            return image.Height;
+            return image.Width;
         }
     }
 }
