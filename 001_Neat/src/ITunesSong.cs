@@ -128,8 +128,8 @@ namespace Neat
             ITunesSaveToCacheResult = COMStatus.None;
             if (!string.IsNullOrEmpty(this.FullPath))
             {
-                string original = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
-                string thumb = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg";
+                string original = this.GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
+                string thumb = this.GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg";
                 FileInfo tempfileinfooriginal = FileExists(original);
                 FileInfo tempfileinfothumb = FileExists(thumb);
                 // albumartCount starts at -1, so cover art is only loaded or kept once the count
@@ -171,7 +171,7 @@ namespace Neat
                         // The cached thumbnail is reused only when its write time equals the
                         // song's LastWriteTime; any other time counts as stale and the art is
                         // saved again.
-                        if (tempfileinfothumb.LastWriteTime == ((ITunesSong)this).LastWriteTime)
+                        if (tempfileinfothumb.LastWriteTime == this.LastWriteTime)
                         {
                             try
                             {
@@ -252,7 +252,7 @@ namespace Neat
             {
                 if (this.albumartCount > 0)
                 {
-                    string original = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
+                    string original = this.GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
                     FileInfo tempfileinfooriginal = FileExists(original);
                     if (tempfileinfooriginal != null)
                     {
@@ -269,7 +269,7 @@ namespace Neat
             {
                 if (this.albumartCount > 0)
                 {
-                    string thumb = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg";
+                    string thumb = this.GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_thumb.jpg";
                     FileInfo tempfileinfothumb = FileExists(thumb);
                     if (tempfileinfothumb != null)
                     {
@@ -575,7 +575,7 @@ namespace Neat
 
         public bool CopyArtToCache(String artpath)
         {
-            String original = ((ITunesSong)this).GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
+            String original = this.GetAlbumartCacheDirectory() + Path.DirectorySeparatorChar + this.persistentId + "_original.jpg";
 
             try
             {
@@ -729,8 +729,8 @@ namespace Neat
                 {
                     FileInfo tempmodcur = new FileInfo(curloc);
                     FileInfo tempmodtime = new FileInfo(timeloc);
-                    tempmodcur.LastWriteTime = ((ITunesSong)this).LastWriteTime;
-                    tempmodtime.LastWriteTime = ((ITunesSong)this).LastWriteTime;
+                    tempmodcur.LastWriteTime = this.LastWriteTime;
+                    tempmodtime.LastWriteTime = this.LastWriteTime;
                 }
             }
             catch (Exception) //file access error, can't change modified time
