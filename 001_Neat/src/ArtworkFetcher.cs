@@ -543,10 +543,12 @@ namespace Neat
 
                 response = request.GetResponse();
                 responseStream = response.GetResponseStream();
-                // Image.FromStream is called before the stream is closed, and the image keeps
-                // using that stream. An image from here may therefore fail on later use, such as
-                // Save.
-                tempImage = Image.FromStream(responseStream);
+                // The image keeps using the stream it was read from, so it is read from a copy in
+                // memory that stays open for the image's life, not from the response stream closed
+                // below; Save then writes the downloaded format.
+                MemoryStream imageData = new MemoryStream();
+                responseStream.CopyTo(imageData);
+                tempImage = Image.FromStream(imageData);
 
                 response.Close();
                 responseStream.Close();

@@ -213,7 +213,8 @@ namespace Neat
                 // The sharing flags let the file open even while other processes hold it for
                 // writing or deletion.
                 var imageStream = new FileStream(e.Item.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
-                var image = Image.FromStream(imageStream);
+                // A copy, since the image read from the stream needs it open and it is closed below.
+                var image = new Bitmap(Image.FromStream(imageStream));
                 albumArtWorker.CoverArt = image;
                 imageStream.Close();
             }

@@ -13,8 +13,9 @@ namespace Neat
         #region Control events: SongList
 
         /// <summary>
-        /// Returns the song's persistentId only when it is non-empty and appears in the text of the
-        /// selected song row; any other song gets the shared select-all resource string as its key.
+        /// Returns the song's persistentId only when it is non-empty and the song list's image list
+        /// holds a thumbnail under it; any other song gets the shared select-all resource string as
+        /// its key.
         /// </summary>
         private object GetITunesSongKey(object obj)
         {

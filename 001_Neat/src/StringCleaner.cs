@@ -250,11 +250,11 @@ namespace Neat
             Regex reg = null;
             if (removeAmpersandandVS)
             {
-                reg = new Regex(@"^and|^&|^vs");
+                reg = new Regex(@"^and\b|^&|^vs\b");
             }
             else
             {
-                reg = new Regex(@"^and");
+                reg = new Regex(@"^and\b");
             }
             input = reg.Replace(input, string.Empty);// Replace the matches in input with String.Empty
             return input;
@@ -434,17 +434,17 @@ namespace Neat
         /// <returns>Returns the cleaned string.</returns>
         private string rep3(string input)
         {
-            if (input.EndsWith(@"\s?+(\-)\s?+(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press|19..\s+Digital\s+Re-Mix\s+&\s+Re-Master)\s?+", true, null))
+            if (Regex.IsMatch(input, @"\s?(\-)\s?(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press|19..\s+Digital\s+Re-Mix\s+&\s+Re-Master)\s?$", RegexOptions.IgnoreCase))
             {
-                input = input.Substring(0, input.LastIndexOf(@"\s?+(\-)\s?+(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press|19..\s+Digital\s+Re-Mix\s+&\s+Re-Master)\s?+"));
+                input = input.Substring(0, Regex.Match(input, @"\s?(\-)\s?(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press|19..\s+Digital\s+Re-Mix\s+&\s+Re-Master)\s?$", RegexOptions.IgnoreCase).Index);
             }
-            else if (input.EndsWith(@"\s?+(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press)\s?+(Edition|Version|Release|remaster)\s?+", true, null))
+            else if (Regex.IsMatch(input, @"\s?(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press)\s?(Edition|Version|Release|remaster)\s?$", RegexOptions.IgnoreCase))
             {
-                input = input.Substring(0, input.LastIndexOf(@"\s?+(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press)\s?+(Edition|Version|Release|remaster)\s?+"));
+                input = input.Substring(0, Regex.Match(input, @"\s?(Remastered|Expanded|Deluxe|Anniversary|10th\s+Anniversary|15th\s+Anniversary|20th\s+Anniversary|25th\s+Anniversary|Bonus|Special|re-recorded|re-issue|re-press)\s?(Edition|Version|Release|remaster)\s?$", RegexOptions.IgnoreCase).Index);
             }
-            else if (input.EndsWith(@"\s?+(International|UK|US|Japanese|French|Australian|German|Italian|Bestbuy|Europe|European)\s?+(Version|Edition|Release)\s?+", true, null))
+            else if (Regex.IsMatch(input, @"\s?(International|UK|US|Japanese|French|Australian|German|Italian|Bestbuy|Europe|European)\s?(Version|Edition|Release)\s?$", RegexOptions.IgnoreCase))
             {
-                input = input.Substring(0, input.LastIndexOf(@"\s?+(International|UK|US|Japanese|French|Australian|German|Italian|Bestbuy|Europe|European)\s?+(Version|Edition|Release)\s?+"));
+                input = input.Substring(0, Regex.Match(input, @"\s?(International|UK|US|Japanese|French|Australian|German|Italian|Bestbuy|Europe|European)\s?(Version|Edition|Release)\s?$", RegexOptions.IgnoreCase).Index);
             }
             return input;
         }

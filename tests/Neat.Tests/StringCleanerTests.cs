@@ -28,6 +28,7 @@ public class StringCleanerTests
         Assert.Equal(new[] { "abbey", "road" }, Words(cleaner.TitleReplacement("Abbey Road (Remastered 2009) [Bonus Tracks]")));
         Assert.Equal(new[] { "simon", "garfunkel" }, Words(cleaner.TitleReplacement("Simon & Garfunkel")));
         Assert.Equal(new[] { "jay", "z", "linkin", "park" }, Words(cleaner.TitleReplacement("Jay-Z vs. Linkin Park")));
+        Assert.Equal(new[] { "anderson", "east" }, Words(cleaner.TitleReplacement("Anderson East")));
         Assert.Null(cleaner.TitleReplacement(null));
     }
 }
